@@ -1,0 +1,130 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class options_sliderQualite : MonoBehaviour
+{
+    public Camera GO_CameraCam;
+    public Vector3 genericGesture;
+    public int qualite;
+    public options_sliderQualite()
+    {
+    }
+
+    public virtual void On_Drag(Gesture gesture)
+    {
+        if (gesture.pickObject)
+        {
+            var current = gesture.pickObject.name;
+            if (current == "sliderqualite")
+            {
+                // Depth 1 places the touch point just in front of the camera, so only its x is
+                // used to follow the finger along the track.
+                genericGesture = GO_CameraCam.ScreenToWorldPoint(new Vector3(gesture.position.x, gesture.position.y, 1f));
+                var num = genericGesture.x;
+                // The track runs from -38 to 38 in world x, so the knob never leaves it.
+                if (!(num >= -38))
+                {
+                    num = -38;
+                }
+                if (!(num <= 38))
+                {
+                    num = 38;
+                }
+                var num2 = num;
+                var vector = transform.position;
+                vector.x = num2;
+                transform.position = vector;
+                // Bands: below -29 gives 1, -28 to -11 gives 2, -10 to 11 gives 3, 10 to 29 gives
+                // 4, above 28 gives 5. Between -29 and -28 no branch assigns, so the previous
+                // level stays.
+                if (!(transform.position.x >= -29))
+                {
+                    qualite = 1;
+                }
+                if (!(transform.position.x <= -28))
+                {
+                    if (!(transform.position.x >= -11))
+                    {
+                        qualite = 2;
+                    }
+                    if (!(transform.position.x <= -10))
+                    {
+                        if (!(transform.position.x >= 11))
+                        {
+                            qualite = 3;
+                        }
+                        // Where bands overlap, the later assignment wins: x = 10.5 first sets 3,
+                        // then 4.
+                        if (!(transform.position.x <= 10))
+                        {
+                            if (!(transform.position.x >= 29))
+                            {
+                                qualite = 4;
+                            }
+                            if (!(transform.position.x <= 28))
+                            {
+                                qualite = 5;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    public virtual void On_TouchUp(Gesture gesture)
+    {
+        if (gesture.pickObject)
+        {
+            var current = gesture.pickObject.name;
+            if (current == "sliderqualite")
+            {
+                // Snaps the knob to one of five stops 19 apart (-38, -19, 0, 19, 38) so that the
+                // stop matches the saved level.
+                if (qualite == 1)
+                {
+                    var num = -38;
+                    var vector = transform.position;
+                    vector.x = num;
+                    transform.position = vector;
+                }
+                else if (qualite == 2)
+                {
+                    var num2 = -19;
+                    var vector2 = transform.position;
+                    vector2.x = num2;
+                    transform.position = vector2;
+                }
+                else if (qualite == 3)
+                {
+                    var num3 = 0;
+                    var vector3 = transform.position;
+                    vector3.x = num3;
+                    transform.position = vector3;
+                }
+                else if (qualite == 4)
+                {
+                    var num4 = 19;
+                    var vector4 = transform.position;
+                    vector4.x = num4;
+                    transform.position = vector4;
+                }
+                else if (qualite == 5)
+                {
+                    var num5 = 38;
+                    var vector5 = transform.position;
+                    vector5.x = num5;
+                    transform.position = vector5;
+                }
+                // Saved on every release of this slider. If no drag has set a level, the value is
+                // still 0: the knob is not moved and 0 is stored.
+                PlayerPrefs.SetInt("PPREF_Qualite", qualite);
+            }
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,77 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class traverse : MonoBehaviour {
+
+
+   /// <summary>
+   /// Only 0, 1 and 2 move the car. Any other value leaves it still.
+   /// </summary>
+   public int direction = 0; // 0 = gauche, 1 = droite, 2 = face        
+   /// <summary>
+   /// A random roll from 0 to 99 is compared with this value, so 50 gives a 50% chance and 100
+   /// always moves.
+   /// </summary>
+   public int chances = 0; // 0 = no chance, 50 = 50/50, 100 = always
+   /// <summary>
+   /// 0 means not yet checked, 1 means checked and staying still, 2 means moving.
+   /// </summary>
+   public int @checked = 0;
+   public float speed;
+   public int activate;
+   public roadrunner JS_RoadRunner;
+  
+   
+  public void Start () {
+          
+          // This gives a z trigger depth between 25 and 324.
+          activate = ((int)(Mathf.Floor((UnityEngine.Random.value*300))+25));
+      
+			GameObject Camera = GameObject.Find("Main Camera");
+			JS_RoadRunner = (roadrunner)Camera.GetComponent("roadrunner");
+		
+     
+    
+  }
+  
+  public void Update () {
+  // The roll happens only once, when z first drops below the trigger.
+  if (transform.position.z < activate && @checked == 0) {
+               @checked = 1;
+               var randomChance = Mathf.Floor((UnityEngine.Random.value*100)); 
+               
+               if (randomChance < chances)
+                   @checked = 2;
+
+ 
+    }
+     
+  
+  if (@checked == 2) { //moving sideways..
+               
+               if (direction == 0) {
+                      // Speed is applied per frame without deltaTime, so movement depends on frame
+                      // rate.
+                      var a = transform.position.x - speed;
+                      var b = transform.position;
+                      b.x=a;
+                      transform.position = b;
+               } 
+               else if (direction == 1) {
+                      var c = transform.position.x + speed;
+                      var d = transform.position;
+                      d.x=c;
+                      transform.position =d;
+                 
+               }
+               else if (direction == 2) {//going forward
+								 // Going forward also drifts left by the speed and pulls z back by
+								 // an extra 0.2 each frame.
+								 transform.position = new Vector3(transform.position.x - speed, transform.position.y,
+                                         transform.position.z - speed - 0.2f);
+                         
+              }
+       }
+  }
+}
