@@ -677,7 +677,7 @@ public class win : MonoBehaviour
 		// stats it reads.
 		StartCoroutine_Auto(checkAchievements());
 		// Sends EasyTouch gestures to this object, which is how On_SimpleTap gets called.
-		EasyTouch.SetOtherReceiverObject(gameObject);
+		EasyTouch.SetOtherReceiverObject(this.gameObject);
 		PPREF_TotalArrest = PlayerPrefs.GetInt("PPREF_TotalArrest");
 		PPREF_TotalArrest++;
 		PlayerPrefs.SetInt("PPREF_TotalArrest", PPREF_TotalArrest);
