@@ -12,6 +12,10 @@ public static class Scenes
 	{
 		["scene_menu"] = () => { },
 		["scene_credits"] = Credits,
+		["scene_splashscreen"] = Splashscreen,
+		["scene_stats"] = Stats,
+		["scene_achievments"] = Achievements,
+		["scene_unlock"] = Unlock,
 	};
 
 	public static bool Has(string name) => layouts.ContainsKey(name);
@@ -57,19 +61,69 @@ public static class Scenes
 		return camera;
 	}
 
-	static void Credits()
+	/// <summary>
+	/// A screen's script on the camera, with the fields that every screen has where the script has
+	/// them: the camera, the two sound sources and the placeholder textures and clips.
+	/// </summary>
+	static T Screen<T>(int textures, int clips) where T : MonoBehaviour, new()
 	{
 		Camera camera = MainCamera();
-		credits script = camera.gameObject.AddComponent<credits>();
-		script.GO_CameraCam = camera;
-		script.LocalTextures = Textures("LocalTextures", 2);
-		script.effectSound = Source("effectSound");
-		script.effectMusic = Source("effectMusic");
-		script.effetsSon = Clips("effetsSon", 1);
+		T script = camera.gameObject.AddComponent<T>();
+		Set(script, "GO_CameraCam", camera);
+		Set(script, "effectSound", Source("effectSound"));
+		Set(script, "effectMusic", Source("effectMusic"));
+		Set(script, "LocalTextures", Textures("LocalTextures", textures));
+		Set(script, "effetsSon", Clips("effetsSon", clips));
+		return script;
+	}
+
+	static void Set(object script, string field, object value) => script.GetType().GetField(field)?.SetValue(script, value);
+
+	static void Credits()
+	{
+		Screen<credits>(2, 1);
 		Text("creditsText");
 		Button("Credits");
 		Button("Quit");
 		Button("facebook");
 		Button("twitter");
+	}
+
+	static void Splashscreen()
+	{
+		Screen<splashscreen>(0, 1);
+		Button("titre");
+	}
+
+	static void Stats()
+	{
+		Screen<stats>(2, 1);
+		foreach (string label in new[] { "1_TxtPlayed", "2_TxtKilometres", "3_TxtGold", "4_TxtHighscore", "5_TxtHighKM", "6_TxtHighGold", "7_TxtArrest", "8_TxtSpeed", "9_TxtBurlgar" })
+			Text(label);
+		Button("Trophees");
+		Button("Quit");
+	}
+
+	static void Achievements()
+	{
+		// GO_Achievements[0] is drawn for a goal not reached yet, [1] for one reached.
+		Screen<achievements>(2, 1).GO_Achievements = Enumerable.Range(0, 2).Select(i =>
+		{
+			GameObject row = Engine.Prefab("GO_Achievements" + i);
+			row.AddComponent<Renderer>().material.mainTexture = new Texture("GO_Achievements" + i);
+			Text("achievementTXT", parent: row);
+			Text("achievementCredits", parent: row);
+			return row;
+		}).ToArray();
+		foreach (string button in new[] { "TitreAchievements", "FlecheGauche", "FlecheDroite", "Stats", "Quit" })
+			Button(button);
+	}
+
+	static void Unlock()
+	{
+		Screen<unlock>(4, 1);
+		Text("Description");
+		foreach (string button in new[] { "Unlock", "Quit", "Unlock_playstore", "Unlock_adversion" })
+			Button(button);
 	}
 }

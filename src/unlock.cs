@@ -41,6 +41,7 @@ public class unlock : MonoBehaviour {
 		TXT_unlock = (TextMesh)Function_Element.GetComponent(typeof(TextMesh));
 
 		//Gestion langue
+		PPREF_Langue = PlayerPrefs.GetInt("PPREF_Langue");
 		if (PPREF_Langue==0){
 		
 		Function_Element = GameObject.Find("Unlock");
