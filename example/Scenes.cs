@@ -16,6 +16,7 @@ public static class Scenes
 		["scene_stats"] = Stats,
 		["scene_achievments"] = Achievements,
 		["scene_unlock"] = Unlock,
+		["scene_boutique"] = Boutique,
 	};
 
 	public static bool Has(string name) => layouts.ContainsKey(name);
@@ -125,5 +126,34 @@ public static class Scenes
 		Text("Description");
 		foreach (string button in new[] { "Unlock", "Quit", "Unlock_playstore", "Unlock_adversion" })
 			Button(button);
+	}
+
+	static void Boutique()
+	{
+		boutique script = Screen<boutique>(2, 5);
+		script.GO_CameraMain = script.gameObject;
+		// The previews of the chosen car, spawned as PLAYERCAR.
+		script.Voitures = Enumerable.Range(0, 9).Select(i =>
+		{
+			GameObject car = Engine.Prefab("Voitures" + i);
+			car.AddComponent<Renderer>().material.mainTexture = new Texture("Voitures" + i);
+			return car;
+		}).ToArray();
+		foreach (string label in new[] { "TXT_gold", "TXT_voitureencours", "TXT_voitureavailable", "TXT_Bouclier", "Prix_Bouclier",
+			"TXT_Vitesse", "Prix_Vitesse", "TXT_handle", "Prix_handle", "TXT_goldBonus", "Prix_Gold" })
+			Text(label);
+		for (int i = 0; i < 9; i++)
+		{
+			Text("TXT_Voiture" + i);
+			Text("Prix_Voiture" + i);
+			Button("Voiture" + i);
+			Button("FondVoiture" + i);
+			Button("mycar_" + i);
+		}
+		foreach (string button in new[] { "Boutique", "FondShield", "FondVitesse", "FondHandle", "FondGold",
+			"BonusShield", "BonusVitesse", "BonusDirection", "BonusCredits", "Quit" })
+			Button(button);
+		Button("FlecheGauche", -25);
+		Button("FlecheDroite", 25);
 	}
 }
