@@ -17,6 +17,7 @@ public static class Scenes
 		["scene_achievments"] = Achievements,
 		["scene_unlock"] = Unlock,
 		["scene_boutique"] = Boutique,
+		["scene_options"] = Options,
 	};
 
 	public static bool Has(string name) => layouts.ContainsKey(name);
@@ -155,5 +156,24 @@ public static class Scenes
 			Button(button);
 		Button("FlecheGauche", -25);
 		Button("FlecheDroite", 25);
+	}
+
+	static void Options()
+	{
+		options script = Screen<options>(34, 1);
+		Camera camera = script.GetComponent<Camera>();
+		options_sliderMusic music = Button("slidermusic", y: 10).AddComponent<options_sliderMusic>();
+		music.GO_CameraCam = camera;
+		music.enceinte = script.effectMusic;
+		options_sliderSound sound = Button("sliderson").AddComponent<options_sliderSound>();
+		sound.GO_CameraCam = camera;
+		sound.soundEffect = script.effectSound;
+		Button("sliderqualite", y: -10).AddComponent<options_sliderQualite>().GO_CameraCam = camera;
+		foreach (string button in new[] { "francais", "anglais", "qualite", "musique", "son", "arrows", "keyboard", "tilt", "nouvellepartie", "Quit" })
+			Button(button);
+		// The new game confirmation waits above the screen.
+		GameObject window = Button("pauseWindow", y: 150);
+		foreach (string button in new[] { "TXT_Pause", "boutonNon", "boutonOui" })
+			Button(button, parent: window);
 	}
 }
