@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
 	static readonly Dictionary<string, Action> layouts = new Dictionary<string, Action>
 	{
@@ -18,6 +18,7 @@ public static class Scenes
 		["scene_unlock"] = Unlock,
 		["scene_boutique"] = Boutique,
 		["scene_options"] = Options,
+		["scene_mainRun"] = MainRun,
 	};
 
 	public static bool Has(string name) => layouts.ContainsKey(name);

@@ -848,12 +848,12 @@ public class roadrunner : MonoBehaviour
 					this.pool.Despawn(road);
 				}
 
-				// Shift removes index 0 while i keeps counting up, so the chunk that slides into
-				// slot i is skipped this frame. This stays correct because chunks are pushed in Z
-				// order, and the one that fell behind is always the oldest. The recycled chunk is
-				// replaced on the same frame, because runGame checks LEVEL_needNewRoad right after
-				// this call.
+				// Shift removes index 0, the recycled chunk: chunks are pushed in Z order, so the
+				// one that fell behind is always the oldest. i steps back so that the chunk sliding
+				// into slot i still scrolls this frame. The recycled chunk is replaced on the same
+				// frame, because runGame checks LEVEL_needNewRoad right after this call.
 				TableauRoute.Shift();
+				i--;
 				LEVEL_needNewRoad = 1;
 			}
 		}

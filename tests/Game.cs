@@ -18,4 +18,15 @@ static class Game
 		Assert.Empty(Engine.errors);
 		return output.ToString().Split('\n').Select(line => line.TrimEnd('\r')).Where(line => line != "").ToList();
 	}
+
+	/// <summary>The positions that the show steps printed for the object, in order.</summary>
+	public static List<Vector3> Positions(List<string> lines, string name) =>
+		lines.Where(line => line.StartsWith("object " + name + " pos=(")).Select(line =>
+		{
+			float[] xyz = line.Split('(', ')')[1].Split(',').Select(float.Parse).ToArray();
+			return new Vector3(xyz[0], xyz[1], xyz[2]);
+		}).ToList();
+
+	/// <summary>The race's main script, as the last run left it.</summary>
+	public static roadrunner Race => GameObject.Find("Main Camera").GetComponent<roadrunner>();
 }
