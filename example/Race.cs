@@ -15,6 +15,12 @@ public static partial class Scenes
 			return prefab;
 		}).ToArray();
 
+	static void Moving(GameObject prefab, string item)
+	{
+		prefab.AddComponent<avance>();
+		Button(item, parent: prefab).AddComponent<Collider>();
+	}
+
 	static Renderer[] Indicators(string field, int count, GameObject parent) =>
 		Enumerable.Range(0, count).Select(i => Button(field + i, parent: parent).renderer).ToArray();
 
@@ -43,8 +49,13 @@ public static partial class Scenes
 		race.GO_RoadHouses = Prefabs("Houses", 7);
 		race.GO_RoadSkyCrap = Prefabs("Skyscraper", 8);
 		race.GO_RoadPont = Prefabs("Bridge", 5);
-		race.GO_Bonus = Prefabs("GO_Bonus", 9);
-		race.GO_Traffic = Prefabs("GO_Traffic", 7);
+		// Coins, bonuses and traffic move with avance and meet the car through a child collider.
+		string[] bonusItems = { "pieceItem", "BonusBouclier", "BonusSpeed", "BonusVolant", "BonusOr", "piece15Item", "piece25Item", "pieceItemBonus" };
+		race.GO_Bonus = Prefabs("GO_Bonus", 9, (bonus, i) =>
+		{
+			if (i < bonusItems.Length) Moving(bonus, bonusItems[i]);
+		});
+		race.GO_Traffic = Prefabs("GO_Traffic", 7, (traffic, i) => Moving(traffic, i < 6 ? "TrafficCar" : "TrafficBurlgar"));
 		race.TRANSFORM_Decors = Obj("Decors").transform;
 
 		// The player's car, its shadow and the models it can wear, and the thief ahead.

@@ -1484,7 +1484,8 @@ public class roadrunner : MonoBehaviour
 		{
 			// Coins come in runs. After more than 5 in one lane, a new random lane is chosen and a
 			// 0.5 s pause is added. Otherwise the next coin goes into the same lane.
-			// LEVEL_LOCALPosZ holds an X lane here, not a Z.
+			// LEVEL_LOCALPosZ holds an X lane here, not a Z. refreshRoads writes road Z into it
+			// during the pause, so the lane is taken back from LEVEL_LastPieces after it.
 			if (LEVEL_SuitePieces > 5)
 			{
 				LEVEL_PiecesDelay = 0.3f;
@@ -1492,6 +1493,7 @@ public class roadrunner : MonoBehaviour
 				LEVEL_SuitePieces = 0;
 				LEVEL_LastPieces = LEVEL_LOCALPosZ;
 				yield return new WaitForSeconds(0.5f);
+				LEVEL_LOCALPosZ = LEVEL_LastPieces;
 			}
 			else
 			{
