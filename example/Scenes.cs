@@ -19,6 +19,8 @@ public static partial class Scenes
 		["scene_boutique"] = Boutique,
 		["scene_options"] = Options,
 		["scene_mainRun"] = MainRun,
+		["scene_gameOver"] = () => Results(Screen<loose>(2, 3)),
+		["scene_youWin"] = () => Results(Screen<win>(6, 3)),
 	};
 
 	public static bool Has(string name) => layouts.ContainsKey(name);
@@ -110,16 +112,19 @@ public static partial class Scenes
 	static void Achievements()
 	{
 		// GO_Achievements[0] is drawn for a goal not reached yet, [1] for one reached.
-		Screen<achievements>(2, 1).GO_Achievements = Enumerable.Range(0, 2).Select(i =>
-		{
-			GameObject row = Engine.Prefab("GO_Achievements" + i);
-			row.AddComponent<Renderer>().material.mainTexture = new Texture("GO_Achievements" + i);
-			Text("achievementTXT", parent: row);
-			Text("achievementCredits", parent: row);
-			return row;
-		}).ToArray();
+		Screen<achievements>(2, 1).GO_Achievements = Enumerable.Range(0, 2).Select(i => AchievementPrefab("GO_Achievements" + i)).ToArray();
 		foreach (string button in new[] { "TitreAchievements", "FlecheGauche", "FlecheDroite", "Stats", "Quit" })
 			Button(button);
+	}
+
+	/// <summary>An achievement drawn with its title and its reward.</summary>
+	static GameObject AchievementPrefab(string name)
+	{
+		GameObject row = Engine.Prefab(name);
+		row.AddComponent<Renderer>().material.mainTexture = new Texture(name);
+		Text("achievementTXT", parent: row);
+		Text("achievementCredits", parent: row);
+		return row;
 	}
 
 	static void Unlock()
@@ -176,5 +181,28 @@ public static partial class Scenes
 		GameObject window = Button("pauseWindow", y: 150);
 		foreach (string button in new[] { "TXT_Pause", "boutonNon", "boutonOui" })
 			Button(button, parent: window);
+	}
+
+	/// <summary>The game-over and win screens: totals, the replay loader, and the pop-ups of the goals reached.</summary>
+	static void Results(MonoBehaviour script)
+	{
+		Set(script, "Loader", Button("Loader"));
+		Set(script, "Loaders", Textures("Loaders", 3));
+		Set(script, "GO_Achievement", AchievementPrefab("GO_Achievement"));
+		Set(script, "GO_Tips", Button("Tips"));
+		Set(script, "Tips", Textures("Tips", 3));
+		Set(script, "TipsEn", Textures("TipsEn", 3));
+		Set(script, "cars", Enumerable.Range(0, 9).Select(i =>
+		{
+			GameObject car = Engine.Prefab("cars" + i);
+			car.AddComponent<Renderer>().material.mainTexture = new Texture("cars" + i);
+			return car;
+		}).ToArray());
+		Text("txtgoldtotal");
+		Text("txtgoldwin");
+		Obj("Static");
+		Obj("Decors");
+		foreach (string button in new[] { "Rejouer", "Quit", "TXTWin1", "TXTWin3", "Interceptor" })
+			Button(button);
 	}
 }

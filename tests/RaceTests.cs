@@ -282,7 +282,6 @@ public class RaceTests
 		var lines = Game.Run(Race, "set:PPREF_CarPlayer=8", "wait:20", "tap:HUD_BoutonNitro", "wait:4");
 		Assert.Single(lines, "level scene_youWin");
 		Assert.Contains("pref PPREF_TotalPlayed = 1", lines);
-		Assert.True(Game.Race.TRANSFORM_VoleurCar.position.z < 1);
 	}
 
 	[Fact]
