@@ -18,7 +18,25 @@ public static partial class Scenes
 	static void Moving(GameObject prefab, string item)
 	{
 		prefab.AddComponent<avance>();
-		Button(item, parent: prefab).AddComponent<Collider>();
+		GameObject contact = Button(item, parent: prefab);
+		contact.AddComponent<Collider>();
+		if (item.StartsWith("piece")) contact.AddComponent<piece>();
+		if (item.StartsWith("Traffic")) Wheel(prefab);
+	}
+
+	static void Wheel(GameObject car) => Obj("roue", parent: car).AddComponent<roue>();
+
+	/// <summary>What a road chunk holds: scenery that turns aside, a ramp, and a car that may cross.</summary>
+	static void Scenery(GameObject chunk, int i)
+	{
+		Button("Decor" + chunk.name, x: -20, z: 50, parent: chunk).AddComponent<decorsTourne>();
+		GameObject ramp = Button("Tremplin", x: 6, z: 80, parent: chunk);
+		ramp.AddComponent<Collider>();
+		ramp.AddComponent<tremplin>();
+		traverse crossing = Button("Traverse" + chunk.name, x: 8, z: 30, parent: chunk).AddComponent<traverse>();
+		crossing.direction = i % 3;
+		crossing.chances = i % 4 == 3 ? 0 : 100;
+		crossing.speed = 0.1f;
 	}
 
 	static Renderer[] Indicators(string field, int count, GameObject parent) =>
@@ -45,10 +63,10 @@ public static partial class Scenes
 		race.GO_TrafficContainer = Obj("TrafficContainer");
 		race.GO_PontPool = Obj("PontPool", x: 1000);
 		Obj("ObjectsPool").AddComponent<SpawnPool>().poolName = "ObjectsPool";
-		race.GO_RoadUrban = Prefabs("Urban", 8);
-		race.GO_RoadHouses = Prefabs("Houses", 7);
-		race.GO_RoadSkyCrap = Prefabs("Skyscraper", 8);
-		race.GO_RoadPont = Prefabs("Bridge", 5);
+		race.GO_RoadUrban = Prefabs("Urban", 8, Scenery);
+		race.GO_RoadHouses = Prefabs("Houses", 7, Scenery);
+		race.GO_RoadSkyCrap = Prefabs("Skyscraper", 8, Scenery);
+		race.GO_RoadPont = Prefabs("Bridge", 5, Scenery);
 		// Coins, bonuses and traffic move with avance and meet the car through a child collider.
 		string[] bonusItems = { "pieceItem", "BonusBouclier", "BonusSpeed", "BonusVolant", "BonusOr", "piece15Item", "piece25Item", "pieceItemBonus" };
 		race.GO_Bonus = Prefabs("GO_Bonus", 9, (bonus, i) =>
@@ -59,13 +77,18 @@ public static partial class Scenes
 		race.TRANSFORM_Decors = Obj("Decors").transform;
 
 		// The player's car, its shadow and the models it can wear, and the thief ahead.
-		race.GO_ListeVoituresPlayer = Prefabs("GO_ListeVoituresPlayer", 9, (model, i) => Button("body", parent: model));
+		race.GO_ListeVoituresPlayer = Prefabs("GO_ListeVoituresPlayer", 9, (model, i) =>
+		{
+			Button("body", parent: model);
+			Wheel(model);
+		});
 		race.GO_PlayerCar = Obj("PlayerCar", 5, 0, -14);
 		race.GO_PlayerCar.AddComponent<Rigidbody>();
 		race.GO_PlayerCar.AddComponent<Collider>();
 		race.GO_OmbreJoueur = Obj("OmbreJoueur", 5, 0, -14);
 		race.GO_VoleursCar = Obj("VoleursCar", 5, 0, 10);
 		race.GO_VoleursCar.AddComponent<Rigidbody>();
+		race.GO_VoleursCar.AddComponent<voleur>().GO_VoleursCar = race.GO_VoleursCar;
 		Button("body", parent: race.GO_VoleursCar);
 		race.PARTICLES_Effect = new[] { Obj("PARTICLES_Effect0", x: 100, parent: race.GO_PlayerCar) };
 		Obj("PARTICULE_Torch1", y: -15);
@@ -93,6 +116,18 @@ public static partial class Scenes
 		GameObject debug = Button("DebugGUI");
 		foreach (string check in new[] { "1checkPlayer", "2checkNitro", "3checkShield", "4checkTraffic", "5checkPieces", "6checkVoleur", "7checkBonus", "8checkPoints", "8invulBonus", "9hideme" })
 			Button(check, parent: debug);
+		deltaTime frameTime = Text("TXT_DeltaTime", parent: debug).gameObject.AddComponent<deltaTime>();
+		frameTime.GO_CameraMain = camera.gameObject;
+		frameTime.PlayerCar = race.GO_PlayerCar.transform;
+		// Street lights: one with every setting left at 0, one that always flickers.
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject lamp = Obj("Lampadaire" + i, x: -12, z: 40 * i);
+			lamp.AddComponent<Light>();
+			lightSoftFlicker flicker = lamp.AddComponent<lightSoftFlicker>();
+			flicker.SetupFlicker = new float[0];
+			flicker.SetupFlickerChances = 100 * i;
+		}
 
 		car player = race.GO_PlayerCar.AddComponent<car>();
 		player.GO_CameraMain = camera.gameObject;

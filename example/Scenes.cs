@@ -144,6 +144,7 @@ public static partial class Scenes
 		{
 			GameObject car = Engine.Prefab("Voitures" + i);
 			car.AddComponent<Renderer>().material.mainTexture = new Texture("Voitures" + i);
+			Wheel(car);
 			return car;
 		}).ToArray();
 		foreach (string label in new[] { "TXT_gold", "TXT_voitureencours", "TXT_voitureavailable", "TXT_Bouclier", "Prix_Bouclier",
@@ -196,6 +197,7 @@ public static partial class Scenes
 		{
 			GameObject car = Engine.Prefab("cars" + i);
 			car.AddComponent<Renderer>().material.mainTexture = new Texture("cars" + i);
+			Wheel(car);
 			return car;
 		}).ToArray());
 		Text("txtgoldtotal");
