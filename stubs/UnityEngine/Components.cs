@@ -39,7 +39,7 @@ namespace UnityEngine
 		public string text = "";
 	}
 
-	public class AudioSource : Behaviour
+	public class AudioSource : Component
 	{
 		public float volume = 1;
 
@@ -48,7 +48,7 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip) => Engine.played.Add(name + ": " + (clip ? clip.name : "none"));
 	}
 
-	public class Camera : Behaviour
+	public class Camera : Component
 	{
 		public float orthographicSize = 5;
 
@@ -64,7 +64,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Light : Behaviour
+	public class Light : Component
 	{
 		public float intensity = 1;
 	}

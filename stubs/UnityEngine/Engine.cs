@@ -98,7 +98,7 @@ namespace UnityEngine
 		}
 
 		static List<MonoBehaviour> Behaviours() =>
-			SceneObjects().SelectMany(go => go.components.OfType<MonoBehaviour>()).Where(b => b.enabled && !b.destroyed).ToList();
+			SceneObjects().SelectMany(go => go.components.OfType<MonoBehaviour>()).Where(b => !b.destroyed).ToList();
 
 		static void DestroyNow(Object obj)
 		{

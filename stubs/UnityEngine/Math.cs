@@ -27,8 +27,6 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
-
-		public override string ToString() => $"({x}, {y}, {z})";
 	}
 
 	public struct Quaternion

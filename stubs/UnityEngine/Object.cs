@@ -25,11 +25,9 @@ namespace UnityEngine
 
 		public static bool operator !=(Object a, Object b) => !(a == b);
 
-		public override bool Equals(object other) => other is Object o ? this == o : other is null && !this;
+		public override bool Equals(object other) => other is Object o && this == o;
 
 		public override int GetHashCode() => base.GetHashCode();
-
-		public override string ToString() => name;
 
 		/// <summary>Takes effect at the end of the frame, for the object and its children.</summary>
 		public static void Destroy(Object obj)
@@ -37,14 +35,14 @@ namespace UnityEngine
 			if (obj) Engine.pendingDestroy.Add(obj);
 		}
 
+		/// <summary>Clones the whole hierarchy with its components; the root is named "NAME(Clone)".</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = original is Component c ? c.gameObject : (GameObject)original;
-			GameObject copy = GameObject.Clone(source, null);
-			copy.name = source.name + "(Clone)";
+			GameObject copy = GameObject.Clone((GameObject)original, null);
+			copy.name = original.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			return original is Component ? copy.GetComponent(original.GetType()) : copy;
+			return copy;
 		}
 
 		/// <summary>Active scene objects only; the array's runtime type is T[].</summary>
@@ -84,7 +82,7 @@ namespace UnityEngine
 
 		public bool activeInHierarchy => activeSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
-		internal bool inScene => !destroyed && !(transform.parent is null ? isPrefab : !transform.parent.gameObject.inScene);
+		internal bool inScene => !destroyed && (transform.parent is null ? !isPrefab : transform.parent.gameObject.inScene);
 
 		public void SetActive(bool value) => activeSelf = value;
 
@@ -150,12 +148,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Behaviour : Component
-	{
-		public bool enabled = true;
-	}
-
-	public class MonoBehaviour : Behaviour
+	public class MonoBehaviour : Component
 	{
 		internal bool started;
 
