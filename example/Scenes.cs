@@ -135,18 +135,19 @@ public static partial class Scenes
 			Button(button);
 	}
 
+	/// <summary>The nine cars, each drawn with a texture named after it, on a turning wheel.</summary>
+	static GameObject[] Cars(string field) => Prefabs(field, 9, (car, i) =>
+	{
+		car.AddComponent<Renderer>().material.mainTexture = new Texture(car.name);
+		Wheel(car);
+	});
+
 	static void Boutique()
 	{
 		boutique script = Screen<boutique>(2, 5);
 		script.GO_CameraMain = script.gameObject;
 		// The previews of the chosen car, spawned as PLAYERCAR.
-		script.Voitures = Enumerable.Range(0, 9).Select(i =>
-		{
-			GameObject car = Engine.Prefab("Voitures" + i);
-			car.AddComponent<Renderer>().material.mainTexture = new Texture("Voitures" + i);
-			Wheel(car);
-			return car;
-		}).ToArray();
+		script.Voitures = Cars("Voitures");
 		foreach (string label in new[] { "TXT_gold", "TXT_voitureencours", "TXT_voitureavailable", "TXT_Bouclier", "Prix_Bouclier",
 			"TXT_Vitesse", "Prix_Vitesse", "TXT_handle", "Prix_handle", "TXT_goldBonus", "Prix_Gold" })
 			Text(label);
@@ -193,13 +194,7 @@ public static partial class Scenes
 		Set(script, "GO_Tips", Button("Tips"));
 		Set(script, "Tips", Textures("Tips", 3));
 		Set(script, "TipsEn", Textures("TipsEn", 3));
-		Set(script, "cars", Enumerable.Range(0, 9).Select(i =>
-		{
-			GameObject car = Engine.Prefab("cars" + i);
-			car.AddComponent<Renderer>().material.mainTexture = new Texture("cars" + i);
-			Wheel(car);
-			return car;
-		}).ToArray());
+		Set(script, "cars", Cars("cars"));
 		Text("txtgoldtotal");
 		Text("txtgoldwin");
 		Obj("Static");
