@@ -73,7 +73,7 @@ public class RaceTests
 		Assert.Equal(2.5f, Game.Race.PPREF_CarSpeed);
 		List<GameObject> chunks = Chunks();
 		Assert.Equal(4, chunks.Count);
-		Assert.All(chunks, chunk => Assert.Equal(Game.Race.LEVEL_MaxRoads.ToString(), chunks[3].name.Split('_')[0].Substring(4)));
+		Assert.StartsWith("Road" + Game.Race.LEVEL_MaxRoads + "_", chunks[3].name);
 		Assert.InRange(chunks[0].transform.position.z, -110, 0);
 		Assert.Equal(330, chunks[3].transform.position.z - chunks[0].transform.position.z, 1);
 	}
