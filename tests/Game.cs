@@ -27,6 +27,9 @@ static class Game
 			return new Vector3(xyz[0], xyz[1], xyz[2]);
 		}).ToList();
 
+	/// <summary>Whether a show step printed the object with that part in its line.</summary>
+	public static bool Shown(List<string> lines, string name, string part) => lines.Any(line => line.StartsWith("object " + name + " ") && line.Contains(part));
+
 	/// <summary>The race's main script, as the last run left it.</summary>
 	public static roadrunner Race => GameObject.Find("Main Camera").GetComponent<roadrunner>();
 }

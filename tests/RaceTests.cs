@@ -10,8 +10,6 @@ public class RaceTests
 	static List<GameObject> Chunks() => ((GameObject[])Object.FindObjectsOfType(typeof(GameObject)))
 		.Where(go => go.transform.parent && go.transform.parent.name == "RoadContainer").OrderBy(go => go.transform.position.z).ToList();
 
-	static bool Shown(List<string> lines, string name, string part) => lines.Any(line => line.StartsWith("object " + name + " ") && line.Contains(part));
-
 	[Fact]
 	public void StartLaysFourChunksAndSetsUpTheHud()
 	{
@@ -24,7 +22,7 @@ public class RaceTests
 		Assert.Equal(1, Game.Race.PPREF_CarShield);
 		Assert.Equal(0.8f, Game.Positions(lines, "HUDRightTop")[0].y, 3);
 		Assert.Equal(0.8f, Game.Positions(lines, "HUDLeftTop")[0].y, 3);
-		Assert.True(Shown(lines, "BoutonQuit", "LocalTextures1") && Shown(lines, "BoutonResume", "LocalTextures3") && Shown(lines, "BoutonReplay", "LocalTextures5"));
+		Assert.True(Game.Shown(lines, "BoutonQuit", "LocalTextures1") && Game.Shown(lines, "BoutonResume", "LocalTextures3") && Game.Shown(lines, "BoutonReplay", "LocalTextures5"));
 		Assert.Equal(-30, Game.Positions(lines, "HUD_ArrowLeft")[0].x);
 		Assert.Contains("text TXT_Kilometres: 0 Km", lines);
 		Assert.Contains("text TXT_Speed: 78\\nKmh", lines);
@@ -34,7 +32,7 @@ public class RaceTests
 		Assert.Equal("voitureJoueur", GameObject.Find("body").transform.parent.name);
 
 		var english = Game.Run(Race, "set:PPREF_Langue=1", "set:PPREF_Control=1", "show:BoutonQuit", "show:BoutonResume", "show:BoutonReplay", "show:HUD_ArrowLeft", "show:HUD_ArrowRight");
-		Assert.True(Shown(english, "BoutonQuit", "LocalTextures0") && Shown(english, "BoutonResume", "LocalTextures2") && Shown(english, "BoutonReplay", "LocalTextures4"));
+		Assert.True(Game.Shown(english, "BoutonQuit", "LocalTextures0") && Game.Shown(english, "BoutonResume", "LocalTextures2") && Game.Shown(english, "BoutonReplay", "LocalTextures4"));
 		Assert.Equal(-100, Game.Positions(english, "HUD_ArrowLeft")[0].x);
 		Assert.Equal(100, Game.Positions(english, "HUD_ArrowRight")[0].x);
 		Assert.Equal(-100, Game.Positions(Game.Run(Race, "set:PPREF_Control=2", "show:HUD_ArrowLeft"), "HUD_ArrowLeft")[0].x);
@@ -114,7 +112,7 @@ public class RaceTests
 		Assert.Equal(120, thief[1].z, 1);
 		Assert.Equal(-5, Game.Positions(lines, "HUD")[0].z, 2);
 		Assert.Equal(3.55f, Game.Positions(lines, "HUD_BoutonPause")[0].y, 2);
-		Assert.True(Shown(lines, "CatchMe", "enabled=false"));
+		Assert.True(Game.Shown(lines, "CatchMe", "enabled=false"));
 		Assert.Equal(6, Game.Race.LEVEL_CatchMeStatus);
 		int early = int.Parse(Game.Run(Race, "wait:5").Single(line => line.StartsWith("text TXT_Points")).Split(' ')[2]);
 		int later = int.Parse(Game.Run(Race, "wait:6").Single(line => line.StartsWith("text TXT_Points")).Split(' ')[2]);
@@ -155,7 +153,7 @@ public class RaceTests
 
 		var lines = Game.Run(Race, "wait:38", "show:HUD_BoutonNitro", "show:GO_NitroIndicators4", "tap:HUD_BoutonNitro", "show:PARTICULE_Torch1", "show:PARTICULE_Torch2");
 		Assert.True(Game.Positions(lines, "HUD_BoutonNitro")[0].y > -1);
-		Assert.True(Shown(lines, "GO_NitroIndicators4", "enabled=true"));
+		Assert.True(Game.Shown(lines, "GO_NitroIndicators4", "enabled=true"));
 		Assert.Equal(-0.34f, Game.Positions(lines, "PARTICULE_Torch1")[0].y, 2);
 		Assert.Equal(-0.34f, Game.Positions(lines, "PARTICULE_Torch2")[0].y, 2);
 		Assert.Contains("sound effectSound: effetsSon2", lines);
@@ -179,7 +177,7 @@ public class RaceTests
 			var lines = Game.Run(Race, wait, "show:GO_NitroIndicators0", "show:GO_NitroIndicators1", "show:GO_NitroIndicators2", "show:GO_NitroIndicators3", "show:GO_NitroIndicators4");
 			float nitro = Game.Race.LEVEL_Nitro;
 			for (int bar = 0; bar < 5; bar++)
-				Assert.Equal(nitro > 20 * (bar + 1) - 1, Shown(lines, "GO_NitroIndicators" + bar, "enabled=true"));
+				Assert.Equal(nitro > 20 * (bar + 1) - 1, Game.Shown(lines, "GO_NitroIndicators" + bar, "enabled=true"));
 		}
 	}
 
@@ -189,7 +187,7 @@ public class RaceTests
 		foreach (var (car, shield) in new[] { (0, 1), (1, 2), (3, 3) })
 		{
 			var lines = Game.Run(Race, "set:PPREF_CarPlayer=" + car, "wait:2", "show:GO_ShieldIndicators0", "show:GO_ShieldIndicators1", "show:GO_ShieldIndicators2");
-			for (int i = 0; i < 3; i++) Assert.Equal(i < shield, Shown(lines, "GO_ShieldIndicators" + i, "enabled=true"));
+			for (int i = 0; i < 3; i++) Assert.Equal(i < shield, Game.Shown(lines, "GO_ShieldIndicators" + i, "enabled=true"));
 		}
 		List<string> steps = new List<string> { Race, "wait:1.6" };
 		for (int i = 0; i < 12; i++) steps.AddRange(new[] { "wait:0.2", "show:body" });
@@ -237,14 +235,14 @@ public class RaceTests
 			roadrunner race = Game.Race;
 			int[] flags = { race.DEBUG_checkPlayer1, race.DEBUG_checkNitro2, race.DEBUG_checkShield3, race.DEBUG_checkTraffic4, race.DEBUG_checkPieces5, race.DEBUG_checkVoleur6, race.DEBUG_checkBonus7, race.DEBUG_checkPoints8 };
 			Assert.Equal(checks.Select(name => name == check ? 1 : 0), flags);
-			Assert.True(Shown(lines, check, "texture=DEBUG_debugTexture1"));
-			Assert.True(Shown(Game.Run(Race, "wait:4", "tap:" + check, "tap:" + check, "show:" + check), check, "texture=DEBUG_debugTexture0"));
+			Assert.True(Game.Shown(lines, check, "texture=DEBUG_debugTexture1"));
+			Assert.True(Game.Shown(Game.Run(Race, "wait:4", "tap:" + check, "tap:" + check, "show:" + check), check, "texture=DEBUG_debugTexture0"));
 		}
 		string frozen = Game.Run(Race, "wait:4", "tap:8checkPoints").Single(line => line.StartsWith("text TXT_Points"));
 		Assert.Contains(frozen, Game.Run(Race, "wait:4", "tap:8checkPoints", "wait:2"));
 
 		var invulnerable = Game.Run(Race, "wait:6", "tap:8invulBonus", "show:8invulBonus", "touch:rulerDestroy", "wait:2", "tap:9hideme", "show:DebugGUI");
-		Assert.True(Shown(invulnerable, "8invulBonus", "texture=DEBUG_debugTexture0"));
+		Assert.True(Game.Shown(invulnerable, "8invulBonus", "texture=DEBUG_debugTexture0"));
 		Assert.DoesNotContain(invulnerable, line => line.StartsWith("level"));
 		Assert.Equal(3, Game.Race.PPREF_CarShield);
 		Assert.True(Game.Race.PPREF_CarSpeed >= 2 && Game.Race.LEVEL_Nitro >= 70);

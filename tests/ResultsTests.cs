@@ -5,8 +5,6 @@ using Xunit;
 
 public class ResultsTests
 {
-	static bool Shown(List<string> lines, string name, string part) => lines.Any(line => line.StartsWith("object " + name + " ") && line.Contains(part));
-
 	[Fact]
 	public void GameOverAddsTheRunsCreditsToTheBankAndShowsTheCar()
 	{
@@ -15,15 +13,15 @@ public class ResultsTests
 		Assert.Contains("text txtgoldwin: Credits : 80", lines);
 		Assert.Contains("pref PPREF_GlobalGold = 200", lines);
 		Assert.Contains("sound effectSound: effetsSon2", lines);
-		Assert.True(Shown(lines, "voiture", "scale=(0.75,0.75,0.75)") && Shown(lines, "voiture", "texture=cars0"));
+		Assert.True(Game.Shown(lines, "voiture", "scale=(0.75,0.75,0.75)") && Game.Shown(lines, "voiture", "texture=cars0"));
 		Assert.Equal("Static", GameObject.Find("voiture").transform.parent.name);
-		Assert.True(Shown(lines, "Tips", "texture=Tips") && Shown(lines, "Rejouer", "texture=LocalTextures1"));
-		Assert.True(Shown(lines, "Loader", "pos=(0,0,-90)") && Shown(lines, "Loader", "enabled=false"));
+		Assert.True(Game.Shown(lines, "Tips", "texture=Tips") && Game.Shown(lines, "Rejouer", "texture=LocalTextures1"));
+		Assert.True(Game.Shown(lines, "Loader", "pos=(0,0,-90)") && Game.Shown(lines, "Loader", "enabled=false"));
 
 		var english = Game.Run("scene_gameOver", "set:PPREF_CarPlayer=5", "set:PPREF_Langue=1", "show:voiture", "show:Tips", "show:Rejouer");
-		Assert.True(Shown(english, "voiture", "scale=(0.5,0.5,0.5)") && Shown(english, "voiture", "texture=cars5"));
-		Assert.True(Shown(english, "Tips", "texture=TipsEn") && Shown(english, "Rejouer", "texture=LocalTextures0"));
-		Assert.True(Shown(Game.Run("scene_gameOver", "set:PPREF_CarPlayer=2", "show:voiture"), "voiture", "scale=(0.5,0.5,0.5)"));
+		Assert.True(Game.Shown(english, "voiture", "scale=(0.5,0.5,0.5)") && Game.Shown(english, "voiture", "texture=cars5"));
+		Assert.True(Game.Shown(english, "Tips", "texture=TipsEn") && Game.Shown(english, "Rejouer", "texture=LocalTextures0"));
+		Assert.True(Game.Shown(Game.Run("scene_gameOver", "set:PPREF_CarPlayer=2", "show:voiture"), "voiture", "scale=(0.5,0.5,0.5)"));
 	}
 
 	[Theory]
@@ -90,12 +88,12 @@ public class ResultsTests
 		Assert.Contains("pref PPREF_TotalArrest = 1", lines);
 		Assert.Equal(300, Game.Positions(lines, "Interceptor")[0].y);
 		Assert.DoesNotContain(lines, line => line.StartsWith("pref PPREF_OWNEDCAR8"));
-		Assert.True(Shown(lines, "TXTWin1", "LocalTextures1") && Shown(lines, "TXTWin3", "LocalTextures3") && Shown(lines, "Rejouer", "LocalTextures5"));
+		Assert.True(Game.Shown(lines, "TXTWin1", "LocalTextures1") && Game.Shown(lines, "TXTWin3", "LocalTextures3") && Game.Shown(lines, "Rejouer", "LocalTextures5"));
 
 		var hundredth = Game.Run("scene_youWin", "set:PPREF_TotalArrest=99", "set:PPREF_Langue=1", "show:Interceptor", "show:TXTWin1", "show:TXTWin3", "show:Rejouer");
 		Assert.Contains("pref PPREF_OWNEDCAR8 = 1", hundredth);
 		Assert.Equal(0, Game.Positions(hundredth, "Interceptor")[0].y);
-		Assert.True(Shown(hundredth, "TXTWin1", "LocalTextures0") && Shown(hundredth, "TXTWin3", "LocalTextures2") && Shown(hundredth, "Rejouer", "LocalTextures4"));
+		Assert.True(Game.Shown(hundredth, "TXTWin1", "LocalTextures0") && Game.Shown(hundredth, "TXTWin3", "LocalTextures2") && Game.Shown(hundredth, "Rejouer", "LocalTextures4"));
 		Assert.DoesNotContain("pref PPREF_OWNEDCAR8 = 1", Game.Run("scene_youWin", "set:PPREF_TotalArrest=99", "set:PPREF_Demo=1"));
 		Assert.DoesNotContain("pref PPREF_OWNEDCAR8 = 1", Game.Run("scene_youWin", "set:PPREF_TotalArrest=100"));
 	}
