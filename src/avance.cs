@@ -62,8 +62,8 @@ public class avance : MonoBehaviour
 				myTransform.position = position;
 				if (myTransform.position.z < LEVEL_exitPosition)
 					Destroy(gameObject);
-				if (gameObject.name == "traffic" && MoveCompteur < 10){
-					MoveCompteur -= Time.deltaTime;
+				if (gameObject.name == "traffic"){
+					if (MoveCompteur < 10) MoveCompteur -= Time.deltaTime;
 					if (MoveCompteur < 1){
 						MoveCompteur = (Random.value * 2) + 2;
 						// A lane change happens when the roll is below 1, so higher car numbers
@@ -73,7 +73,7 @@ public class avance : MonoBehaviour
 						if (posMove < 1){
 							MoveCompteur = 2000;
 							// Gives 0 to 3, one index per entry of LEVEL_Positions.
-							posMove = (int)Mathf.Floor(Random.value * 16 / 4);
+							posMove = Random.Range(0, 4);
 							MoveGoal = LEVEL_Positions[posMove];
 						}
 					}

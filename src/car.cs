@@ -88,8 +88,8 @@ public class car : MonoBehaviour {
 			if (LEVEL_JumpState > 0)
 			{
 				// This can start a new reset coroutine every grounded frame until LEVEL_JumpState
-				// reaches 0; each one checks jumpCallBack again after 0.75 s, so a ramp taken in
-				// that window keeps the chain.
+				// reaches 0; each one checks jumpCallBack and the chain count again after 0.75 s,
+				// so a ramp taken in that window keeps the chain.
 				this.StartCoroutine(resetJumpState());
 			}
 		}
@@ -113,8 +113,9 @@ public class car : MonoBehaviour {
 	/// </summary>
 	public IEnumerator resetJumpState ()
 	{
+		var StartJumpState = LEVEL_JumpState;
 		yield return new WaitForSeconds (0.75f);
-		if (jumpCallBack == 0)
+		if (jumpCallBack == 0 && LEVEL_JumpState == StartJumpState)
 		{
 			LEVEL_JumpState = 0;
 		}
@@ -705,6 +706,8 @@ public class car : MonoBehaviour {
 			JS_RoadRunner.LEVEL_Points = JS_RoadRunner.LEVEL_Points + 750;
 			effectSound.PlayOneShot(effetsSon[9]);
 		}
+		// A newer jump changes jumpObject, so this coroutine keeps its own indicator.
+		var JumpObjectShown = jumpObject;
 		var StartFloat2 = 8 + PosMessage;
 		Vector3 CoordFloat2 = jumpObject.transform.position;
 		CoordFloat2.y = StartFloat2;
@@ -725,9 +728,9 @@ public class car : MonoBehaviour {
 		yield return new WaitForSeconds (0.7f);
 		// Releases the ramp latch here, after the first 0.7 s, not when the whole display ends.
 		jumpCallBack = 0;
-		if (jumpObject.transform.position.y < 10)
+		if (JumpObjectShown.transform.position.y < 10)
 		{
-			iTween.PunchScale(jumpObject,
+			iTween.PunchScale(JumpObjectShown,
 				new Hashtable{
 					{"x",0.2f},
 						{"y",0.1f},
@@ -737,12 +740,12 @@ public class car : MonoBehaviour {
 				});
 		}
 		yield return new WaitForSeconds (0.7f);
-		if (jumpObject.transform.position.y < 10)
+		if (JumpObjectShown.transform.position.y < 10)
 		{
 			var StartFloat3 = 17;
-			Vector3 CoordFloat3 = jumpObject.transform.position;
+			Vector3 CoordFloat3 = JumpObjectShown.transform.position;
 			CoordFloat3.y = StartFloat3;
-			jumpObject.transform.position = CoordFloat3;
+			JumpObjectShown.transform.position = CoordFloat3;
 		}
 		yield break;
 	}

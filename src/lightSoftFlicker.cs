@@ -43,7 +43,7 @@ public class lightSoftFlicker : MonoBehaviour {
 		}
 
 		if (this.SetupDelayBetweenTwoTests == 0) {
-			this.SetupDelayBetweenTwoTests = 1;
+			this.SetupDelayBetweenTwoTests = this.DefaultDelayBetweenTwoTests;
 		}
 
 		if (this.SetupIntensityMax == 0) {

@@ -11,6 +11,10 @@ public class loose : MonoBehaviour
 {
     public int PPREF_Gold = 0;
     public int PPREF_GlobalGold = 0;
+    /// <summary>
+    /// The saved credit total as Start read it, before this race's credits were added.
+    /// </summary>
+    public int savedGlobalGold = 0;
     public GameObject GO_Tips;
     public Texture[] Tips;
     public Texture[] TipsEn;
@@ -585,6 +589,15 @@ public class loose : MonoBehaviour
             StartCoroutine(showAchievement(AchievementEnCours));
             yield return new WaitForSeconds(0.2f);
         }
+        // Start saved and showed the totals after the first grant only, so any grant brings them
+        // up to date here.
+        if (totalAchievement > 0)
+        {
+            PPREF_GlobalGold = savedGlobalGold + PPREF_Gold;
+            PlayerPrefs.SetInt("PPREF_GlobalGold", PPREF_GlobalGold);
+            ((TextMesh)GameObject.Find("txtgoldtotal").GetComponent(typeof(TextMesh))).text = "Total : " + PPREF_GlobalGold.ToString();
+            ((TextMesh)GameObject.Find("txtgoldwin").GetComponent(typeof(TextMesh))).text = "Credits : " + PPREF_Gold.ToString();
+        }
         // The credit total is saved once, after all bonuses have been added. This is the value the
         // next results screen reads back at Start.
         PlayerPrefs.SetInt("PPREF_Gold", PPREF_Gold);
@@ -648,7 +661,7 @@ public class loose : MonoBehaviour
         // Keeps the device screen awake while the results screen is open.
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // Picks a random loader texture.
-        float myGo = Mathf.Floor(Random.value * Loaders.Length);
+        float myGo = Random.Range(0, Loaders.Length);
         (Loader.renderer.material).mainTexture = Loaders[(int)myGo];
         // Resets the saved car speed to 0 for the next run.
         PlayerPrefs.SetFloat("PPREF_CarSpeed", 0);
@@ -657,12 +670,13 @@ public class loose : MonoBehaviour
         PPREF_Gold = PlayerPrefs.GetInt("PPREF_Gold");
         afficheGoodCar();
         // The coroutine runs up to its first 0.2 s wait before Start continues. PPREF_GlobalGold
-        // below includes only the bonuses granted before that wait, and the later ones reach the
-        // saved PPREF_Gold only.
+        // below includes only the bonuses granted before that wait, and checkAchievements adds the
+        // later ones when it ends.
         StartCoroutine(checkAchievements());
         // Sends EasyTouch gestures to this object, so On_SimpleTap receives the taps.
         EasyTouch.SetOtherReceiverObject(gameObject);
         PPREF_GlobalGold = PlayerPrefs.GetInt("PPREF_GlobalGold");
+        savedGlobalGold = PPREF_GlobalGold;
         // Adds this race's credits to the saved total. For example, 120 saved plus 80 won gives
         // 200.
         PPREF_GlobalGold = PPREF_Gold + PPREF_GlobalGold;
@@ -688,16 +702,15 @@ public class loose : MonoBehaviour
         {
             Function_Element = GameObject.Find("Rejouer");
             Function_Element.renderer.material.mainTexture = LocalTextures[1];
-            // Picks a random tip by scaling Random.value to the array length and flooring the
-            // result.
-            r = Mathf.Floor(Random.value * Tips.Length);
+            // Picks a random tip index from 0 to the array length less one.
+            r = Random.Range(0, Tips.Length);
             GO_Tips.renderer.material.mainTexture = Tips[(int)r];
         }
         else
         {
             Function_Element = GameObject.Find("Rejouer");
             Function_Element.renderer.material.mainTexture = LocalTextures[0];
-            r = Mathf.Floor(Random.value * TipsEn.Length);
+            r = Random.Range(0, TipsEn.Length);
             GO_Tips.renderer.material.mainTexture = TipsEn[(int)r];
         }
         PPREF_SoundVolume = PlayerPrefs.GetFloat("PPREF_SoundVolume");
@@ -714,6 +727,15 @@ public class loose : MonoBehaviour
         // The escape key, which is also the Android back button, goes straight to the menu.
         if (Input.GetKey("escape"))
             Application.LoadLevel("scene_menu");
+    }
+    /// <summary>
+    /// Leaving the screen stops checkAchievements, so the bonuses granted until then are added to
+    /// the saved credit total here.
+    /// </summary>
+    public virtual void OnDestroy()
+    {
+        if (totalAchievement > 0)
+            PlayerPrefs.SetInt("PPREF_GlobalGold", savedGlobalGold + PPREF_Gold);
     }
     /// <summary>
     /// Handles taps on the Quit and Rejouer objects by matching the picked object's name.

@@ -11,6 +11,12 @@ public class options_sliderQualite : MonoBehaviour
     {
     }
 
+    public virtual void Start()
+    {
+        // A release with no drag saves this level, so it starts as the saved one.
+        qualite = PlayerPrefs.GetInt("PPREF_Qualite");
+    }
+
     public virtual void On_Drag(Gesture gesture)
     {
         if (gesture.pickObject)
@@ -117,8 +123,8 @@ public class options_sliderQualite : MonoBehaviour
                     vector5.x = num5;
                     transform.position = vector5;
                 }
-                // Saved on every release of this slider. If no drag has set a level, the value is
-                // still 0: the knob is not moved and 0 is stored.
+                // Saved on every release of this slider. If no drag has set a level, the saved one
+                // is stored again.
                 PlayerPrefs.SetInt("PPREF_Qualite", qualite);
             }
         }

@@ -1186,7 +1186,7 @@ public class roadrunner : MonoBehaviour
 		{
 			if (!(CYCLE_Bonus >= 0.01f))
 			{
-				LocalFloat = LEVEL_Positions[(int)Mathf.Floor(Random.value * (LEVEL_Positions).Length)];
+				LocalFloat = LEVEL_Positions[Random.Range(0, LEVEL_Positions.Length)];
 				BonusShieldGO = (GameObject)Instantiate(GO_Bonus[1], new Vector3(LocalFloat, 1, 300), Quaternion.Euler(0, 0, 0));
 				BonusShieldGO.transform.parent = GO_PiecesContainer.transform;
 				BonusShieldGO.name = "BonusShield";
@@ -1217,7 +1217,7 @@ public class roadrunner : MonoBehaviour
 		{
 			if (!(CYCLE_Bonus >= 0.01f))
 			{
-				LocalFloat = LEVEL_Positions[(int)Mathf.Floor(Random.value * (LEVEL_Positions).Length)];
+				LocalFloat = LEVEL_Positions[Random.Range(0, LEVEL_Positions.Length)];
 				BonusSpeedGO = (GameObject)Instantiate(GO_Bonus[2], new Vector3(LocalFloat, 1, 300), Quaternion.Euler(0, 0, 0));
 				BonusSpeedGO.transform.parent = GO_PiecesContainer.transform;
 				BonusSpeedGO.name = "BonusVitesse";
@@ -1247,7 +1247,7 @@ public class roadrunner : MonoBehaviour
 		{
 			if (!(CYCLE_Bonus >= 0.01f))
 			{
-				LocalFloat = LEVEL_Positions[(int)Mathf.Floor(Random.value * (LEVEL_Positions).Length)];
+				LocalFloat = LEVEL_Positions[Random.Range(0, LEVEL_Positions.Length)];
 				BonusHandleGO = (GameObject)Instantiate(GO_Bonus[3], new Vector3(LocalFloat, 1, 300), Quaternion.Euler(0, 0, 0));
 				BonusHandleGO.transform.parent = GO_PiecesContainer.transform;
 				BonusHandleGO.name = "BonusHandle";
@@ -1278,7 +1278,7 @@ public class roadrunner : MonoBehaviour
 		{
 			if (!(CYCLE_Bonus >= 0.01f))
 			{
-				LocalFloat = LEVEL_Positions[(int)Mathf.Floor(Random.value * (LEVEL_Positions).Length)];
+				LocalFloat = LEVEL_Positions[Random.Range(0, LEVEL_Positions.Length)];
 				BonusGoldGo = (GameObject)Instantiate(GO_Bonus[4], new Vector3(LocalFloat, 1, 300), Quaternion.Euler(0, 0, 0));
 				BonusGoldGo.transform.parent = GO_PiecesContainer.transform;
 				BonusGoldGo.name = "BonusGold";
@@ -1325,7 +1325,7 @@ public class roadrunner : MonoBehaviour
 					nombreEnvironnements = 3;
 				}
 
-				LEVEL_LOCALChoix = Mathf.Floor(Random.value * nombreEnvironnements);
+				LEVEL_LOCALChoix = Random.Range(0, nombreEnvironnements);
 				if (LEVEL_CurrentEnvironnement == 3)
 				{
 					// Stops the bridge from being chosen twice in a row. The slot for 3 is folded
@@ -1355,7 +1355,7 @@ public class roadrunner : MonoBehaviour
 
 		if (LEVEL_CurrentEnvironnement == 0)
 		{
-			LEVEL_LOCALChoix = Mathf.Floor(Random.value * 8);
+			LEVEL_LOCALChoix = Random.Range(0, 8);
 
 			// The first three chunks are always urban variant 0, so the intro always uses the same
 			// road.
@@ -1369,21 +1369,21 @@ public class roadrunner : MonoBehaviour
 		{
 			if (LEVEL_CurrentEnvironnement == 1)
 			{
-				LEVEL_LOCALChoix = Mathf.Floor(Random.value * 7);
+				LEVEL_LOCALChoix = Random.Range(0, 7);
 				GO_MaxRoad = pool.Spawn(GO_RoadHouses[(int)LEVEL_LOCALChoix].transform);
 			}
 			else
 			{
 				if (LEVEL_CurrentEnvironnement == 2)
 				{
-					LEVEL_LOCALChoix = Mathf.Floor(Random.value * 8);
+					LEVEL_LOCALChoix = Random.Range(0, 8);
 					GO_MaxRoad = pool.Spawn(GO_RoadSkyCrap[(int)LEVEL_LOCALChoix].transform);
 				}
 				else
 				{
 					if (LEVEL_CurrentEnvironnement == 3)
 					{
-						LEVEL_LOCALChoix = Mathf.Floor(Random.value * 5);
+						LEVEL_LOCALChoix = Random.Range(0, 5);
 						// Relies on the five bridge copies per type made by CreateInstances, named
 						// "Pont0".."Pont4". Find returns any active object with that name,
 						// including one already on the road. That object would then be renamed and
@@ -1421,8 +1421,8 @@ public class roadrunner : MonoBehaviour
 
 			if (!(LEVEL_LOCALChoix >= 50) && !(LEVEL_CurrentTraffic >= SETTINGS_MaxTraffic))
 			{
-				LocalInt = (int)Mathf.Floor(Random.value * (GO_Traffic).Length);
-				LocalFloat = LEVEL_Positions[(int)Mathf.Floor(Random.value * (LEVEL_Positions).Length)];
+				LocalInt = Random.Range(0, GO_Traffic.Length);
+				LocalFloat = LEVEL_Positions[Random.Range(0, LEVEL_Positions.Length)];
 				LEVEL_MaxTraffic++;
 
 				int int_MoveSecurite = (int)Mathf.Floor(Random.value * 350);
@@ -1489,7 +1489,7 @@ public class roadrunner : MonoBehaviour
 			if (LEVEL_SuitePieces > 5)
 			{
 				LEVEL_PiecesDelay = 0.3f;
-				LEVEL_LOCALPosZ = LEVEL_Positions[(int)Mathf.Floor(Random.value * (LEVEL_Positions).Length)];
+				LEVEL_LOCALPosZ = LEVEL_Positions[Random.Range(0, LEVEL_Positions.Length)];
 				LEVEL_SuitePieces = 0;
 				LEVEL_LastPieces = LEVEL_LOCALPosZ;
 				yield return new WaitForSeconds(0.5f);

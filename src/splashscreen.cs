@@ -81,7 +81,7 @@ public class splashscreen : MonoBehaviour {
 		}
 	
 		//Chargement qualite
-		QualitySettings.SetQualityLevel(5);
+		QualitySettings.SetQualityLevel(PPREF_Qualite);
 	
 
 	PPREF_SoundVolume =PlayerPrefs.GetFloat("PPREF_SoundVolume");

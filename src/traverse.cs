@@ -66,9 +66,9 @@ public class traverse : MonoBehaviour {
                  
                }
                else if (direction == 2) {//going forward
-								 // Going forward also drifts left by the speed and pulls z back by
-								 // an extra 0.2 each frame.
-								 transform.position = new Vector3(transform.position.x - speed, transform.position.y,
+								 // Going forward pulls z back by the speed and an extra 0.2 each
+								 // frame.
+								 transform.position = new Vector3(transform.position.x, transform.position.y,
                                          transform.position.z - speed - 0.2f);
                          
               }

@@ -22,6 +22,11 @@ public class win : MonoBehaviour
 
 	public int PPREF_GlobalGold;
 
+	/// <summary>
+	/// The saved credit total as Start read it, before this run's credits were added.
+	/// </summary>
+	public int savedGlobalGold;
+
 	public int PPREF_Langue;
 
 	public float PPREF_SoundVolume;
@@ -592,9 +597,18 @@ public class win : MonoBehaviour
 			StartCoroutine_Auto(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
-		// Saves PPREF_Gold with the rewards granted here. It runs once, after every check, so a
-		// stop partway through the coroutine leaves the rewards unsaved while their flags are
-		// already set.
+		// Start saved and showed the totals after the first grant only, so any grant brings them up
+		// to date here.
+		if (totalAchievement > 0)
+		{
+			PPREF_GlobalGold = savedGlobalGold + PPREF_Gold;
+			PlayerPrefs.SetInt("PPREF_GlobalGold", PPREF_GlobalGold);
+			((TextMesh)GameObject.Find("txtgoldtotal").GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition("Total : ", PPREF_GlobalGold.ToString());
+			((TextMesh)GameObject.Find("txtgoldwin").GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition("Credits : ", PPREF_Gold.ToString());
+		}
+		// Saves PPREF_Gold with the rewards granted here. It runs once, after every check; a stop
+		// partway through the coroutine leaves PPREF_Gold unsaved, and OnDestroy adds the rewards
+		// granted so far to the saved total.
 		PlayerPrefs.SetInt("PPREF_Gold", PPREF_Gold);
 	}
 
@@ -665,9 +679,8 @@ public class win : MonoBehaviour
 	{
 		// -1 keeps the screen awake while the results are shown.
 		Screen.sleepTimeout = -1;
-		// Picks a random loader texture index from 0 to Loaders.Length - 1 by scaling
-		// Random.value.
-		float value = Mathf.Floor(UnityEngine.Random.value * (float)Loaders.Length);
+		// Picks a random loader texture index from 0 to Loaders.Length - 1.
+		float value = UnityEngine.Random.Range(0, Loaders.Length);
 		Loader.renderer.material.mainTexture = Loaders[(int)value];
 		PPREF_Demo = PlayerPrefs.GetInt("PPREF_Demo");
 		PlayerPrefs.SetFloat("PPREF_CarSpeed", 0f);
@@ -682,6 +695,7 @@ public class win : MonoBehaviour
 		PPREF_TotalArrest++;
 		PlayerPrefs.SetInt("PPREF_TotalArrest", PPREF_TotalArrest);
 		PPREF_GlobalGold = PlayerPrefs.GetInt("PPREF_GlobalGold");
+		savedGlobalGold = PPREF_GlobalGold;
 		// Flat 500 credits for every completed run. The achievement rewards already added by
 		// checkAchievements are also in PPREF_Gold at this point.
 		PPREF_Gold += 500;
@@ -700,7 +714,7 @@ public class win : MonoBehaviour
 		if (PPREF_TotalArrest == 100 && PPREF_Demo != 1)
 		{
 			PlayerPrefs.SetInt("PPREF_OWNEDCAR8", 1);
-			PlayerPrefs.GetInt("PPREF_CarPlayer", 8);
+			PlayerPrefs.SetInt("PPREF_CarPlayer", 8);
 			AchievementText = "Check in! I just got the mythical V8 Interceptor in Road Runner!";
 		}
 		else
@@ -760,6 +774,18 @@ public class win : MonoBehaviour
 		if (Input.GetKey("escape"))
 		{
 			Application.LoadLevel("scene_menu");
+		}
+	}
+
+	/// <summary>
+	/// Leaving the screen stops checkAchievements, so the rewards granted until then are added to
+	/// the saved credit total here.
+	/// </summary>
+	public virtual void OnDestroy()
+	{
+		if (totalAchievement > 0)
+		{
+			PlayerPrefs.SetInt("PPREF_GlobalGold", savedGlobalGold + PPREF_Gold);
 		}
 	}
 

@@ -124,6 +124,8 @@ public class ContactTests
 		Assert.Equal(2.25f + 0.5f, Game.Race.PPREF_CarSpeed);
 		Assert.Equal(100 + 200 + 350 + 750, PointsFor("Tremplin", "wait:6", "touch:Tremplin", "wait:0.7", "touch:Tremplin", "wait:0.7", "touch:Tremplin", "wait:0.7", "touch:Tremplin"));
 		Assert.Equal(100 + 100, PointsFor("Tremplin", "wait:6", "touch:Tremplin", "wait:1.6", "touch:Tremplin"));
+		// A reset started before a ramp does not break the chain that the ramp goes on with.
+		Assert.Equal(100 + 200 + 350, PointsFor("Tremplin", "wait:6", "touch:Tremplin", "wait:1", "touch:Tremplin", "wait:0.8", "touch:Tremplin"));
 		Assert.Equal(250, PointsFor("Tremplin", "set:PPREF_CarPlayer=8", "set:PPREF_SpeedBonus=7", "wait:6", "touch:BonusSpeed", "touch:BonusSpeed", "touch:Tremplin"));
 	}
 

@@ -97,6 +97,10 @@ public class OptionsTests
 		}
 		// World x -28.5 falls in no band.
 		Assert.Contains("pref PPREF_Qualite = 5", Game.Run("scene_options", "drag:sliderqualite:700:240", "drag:sliderqualite:115:240", "up:sliderqualite"));
+		// A release with no drag keeps the saved level.
+		var released = Game.Run("scene_options", "set:PPREF_Qualite=2", "up:sliderqualite", "show:sliderqualite");
+		Assert.Contains("pref PPREF_Qualite = 2", released);
+		Assert.Contains(released, line => line.StartsWith("object sliderqualite pos=(-19,"));
 	}
 
 	[Fact]

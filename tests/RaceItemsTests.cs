@@ -144,5 +144,10 @@ public class RaceItemsTests
 		}
 		Assert.False(AnyTrafficLeavesItsLane(3));
 		Assert.True(AnyTrafficLeavesItsLane(8));
+		// The car goes on toward its new lane, a step a frame.
+		avance changing = ((avance[])Object.FindObjectsOfType(typeof(avance))).First(item => item.name == "traffic" && !lanes.Contains(item.transform.position.x));
+		float away = System.Math.Abs(changing.MoveGoal - changing.transform.position.x);
+		Engine.Frame();
+		Assert.Equal(away - 0.05f, System.Math.Abs(changing.MoveGoal - changing.transform.position.x), 3);
 	}
 }

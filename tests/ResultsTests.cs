@@ -38,6 +38,12 @@ public class ResultsTests
 		Assert.Contains("text achievementTXT7: Max Speed : 175km/h", lines);
 		Assert.Contains("text achievementCredits1: 75 Cr.", lines);
 		Assert.Contains("pref PPREF_Gold = " + (25 + 75 + 15 + 35 + (scene == "scene_youWin" ? 500 : 0)), lines);
+		// Every bonus reaches the bank and the credits shown, not only the first.
+		var banked = Game.Run(scene, "set:PPREF_Gold=80", "set:PPREF_GlobalGold=120", "set:PPREF_TotalHighKM=12", "set:PPREF_HighSpeed=180", "wait:1");
+		int credits = 80 + 25 + 75 + 15 + 35 + (scene == "scene_youWin" ? 500 : 0);
+		Assert.Contains("pref PPREF_GlobalGold = " + (120 + credits), banked);
+		Assert.Contains("text txtgoldtotal: Total : " + (120 + credits), banked);
+		Assert.Contains("text txtgoldwin: Credits : " + credits, banked);
 
 		var paid = Game.Run(scene, "set:PPREF_TotalHighKM=12", "set:achievement0=1", "wait:1");
 		Assert.Contains("pref PPREF_Gold = " + (75 + (scene == "scene_youWin" ? 500 : 0)), paid);

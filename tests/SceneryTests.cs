@@ -47,7 +47,7 @@ public class SceneryTests
 		foreach (traverse car in cars.Where(car => car.@checked == 2))
 		{
 			Vector3 step = car.transform.localPosition - before[car];
-			Vector3 expected = car.direction == 0 ? new Vector3(-0.1f, 0, 0) : car.direction == 1 ? new Vector3(0.1f, 0, 0) : new Vector3(-0.1f, 0, -0.3f);
+			Vector3 expected = car.direction == 0 ? new Vector3(-0.1f, 0, 0) : car.direction == 1 ? new Vector3(0.1f, 0, 0) : new Vector3(0, 0, -0.3f);
 			Assert.Equal(expected.x, step.x, 3);
 			Assert.Equal(expected.z, step.z, 3);
 		}
@@ -106,7 +106,7 @@ public class SceneryTests
 	{
 		Game.Run(Race);
 		lightSoftFlicker plain = GameObject.Find("Lampadaire0").GetComponent<lightSoftFlicker>();
-		Assert.Equal((10, 5, 1, 1f, 0.25f, 1f, 20), (plain.SetupDelayBetweenFlickerMax, plain.SetupDelayBetweenFlickerMin, plain.SetupDelayBetweenTwoTests,
+		Assert.Equal((10, 5, 5, 1f, 0.25f, 1f, 20), (plain.SetupDelayBetweenFlickerMax, plain.SetupDelayBetweenFlickerMin, plain.SetupDelayBetweenTwoTests,
 			plain.SetupIntensityMax, plain.SetupIntensityMin, plain.SetupIntensityNormal, plain.SetupFlickerChances));
 		Assert.Equal(plain.DefaultFlicker, plain.SetupFlicker);
 

@@ -21,6 +21,7 @@ public class SplashTests
 	{
 		var lines = Game.Run("scene_splashscreen", "set:PPREF_Qualite=2", "set:PPREF_Langue=0", "set:PPREF_Demo=1");
 		Assert.Contains("pref PPREF_Qualite = 2", lines);
+		Assert.Equal(2, QualitySettings.GetQualityLevel());
 		Assert.Contains("pref PPREF_Langue = 0", lines);
 		Assert.Contains("pref PPREF_Demo = 0", lines);
 		Assert.DoesNotContain(lines, line => line.StartsWith("pref PPREF_SoundVolume"));

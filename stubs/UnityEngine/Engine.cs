@@ -1,9 +1,10 @@
 // Stand-in for the Unity engine's player loop: the part of the engine that the host drives. Each
 // Frame calls Start once before a script's first Update, then Update, resumes the coroutines whose
 // wait is over, lets the plug-ins step, sends OnGUI when the host has set an event, and ends with
-// the destroys asked for during the frame. Script messages are found by reflection, public or not,
-// and a message that returns IEnumerator runs as a coroutine. An exception in a script is reported
-// and the frame goes on, as in the engine.
+// the destroys asked for during the frame, which send OnDestroy to the scripts that started; a scene
+// unload destroys every object. Script messages are found by reflection, public or not, and a
+// message that returns IEnumerator runs as a coroutine. An exception in a script is reported and
+// the frame goes on, as in the engine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -106,6 +107,7 @@ namespace UnityEngine
 			obj.destroyed = true;
 			if (obj is GameObject go)
 			{
+				foreach (MonoBehaviour behaviour in go.components.OfType<MonoBehaviour>().Where(b => b.started)) Invoke(behaviour, "OnDestroy", null);
 				foreach (Transform child in go.transform.children.ToList()) DestroyNow(child.gameObject);
 				foreach (Component component in go.components) component.destroyed = true;
 				go.transform.parent?.children.Remove(go.transform);
