@@ -122,8 +122,8 @@ public class achievements : MonoBehaviour
 	100};
 	
 	public virtual void  Start (){
-		// -1 keeps the screen from dimming while this screen is open.
-		Screen.sleepTimeout = (-1);
+		// Keeps the screen from dimming while this screen is open.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		EasyTouch.SetOtherReceiverObject(gameObject);
 		PlayerPrefs.SetFloat("PPREF_CarSpeed", 0);
 		PPREF_SoundVolume = PlayerPrefs.GetFloat("PPREF_SoundVolume");

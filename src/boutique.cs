@@ -69,8 +69,8 @@ public class boutique : MonoBehaviour
 
 	public virtual void Start()
 	{
-		// -1 is SleepTimeout.NeverSleep, so the screen stays awake while browsing.
-		Screen.sleepTimeout = -1;
+		// The screen stays awake while browsing.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		// The speed pref is reset to 0 on every shop entry.
 		PlayerPrefs.SetFloat("PPREF_CarSpeed", 0f);
 		PPREF_Demo = PlayerPrefs.GetInt("PPREF_Demo");

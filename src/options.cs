@@ -27,9 +27,8 @@ public class options : global::UnityEngine.MonoBehaviour
 
 	public void Start()
 	{
-		// -1 is Screen.sleepTimeout's never-sleep value, which keeps the display awake while this
-		// screen is open.
-		UnityEngine.Screen.sleepTimeout = -1;
+		// Keeps the display awake while this screen is open.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		// Routes EasyTouch gesture messages such as On_SimpleTap to this object.
 		EasyTouch.SetOtherReceiverObject(gameObject);
 		// A missing key reads as 0, so a fresh install shows the arrows scheme and French.

@@ -180,8 +180,8 @@ public class roadrunner : MonoBehaviour
 
 	void Start()
 	{
-		// -1 keeps the screen from sleeping during play.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen from sleeping during play.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		EasyTouch.SetOtherReceiverObject(gameObject);
 		PPREF_Demo = PlayerPrefs.GetInt("PPREF_Demo");
 

@@ -33,9 +33,8 @@ public class splashscreen : MonoBehaviour {
 
 	public void Start () {
 
-	// A value of -1 is SleepTimeout.NeverSleep, which keeps the screen awake while this scene
-	// runs.
-	Screen.sleepTimeout = -1;
+	// Keeps the screen awake while this scene runs.
+	Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 	int PPREF_Configurated = PlayerPrefs.GetInt("PPREF_Configurated");
 

@@ -22,7 +22,7 @@ public class unlock : MonoBehaviour {
 
 	public void Start () {
 
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		// Car speed is zeroed so that wheel spinners on this screen stay still.
 		PlayerPrefs.SetFloat("PPREF_CarSpeed",0);

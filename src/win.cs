@@ -677,8 +677,8 @@ public class win : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		// -1 keeps the screen awake while the results are shown.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen awake while the results are shown.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		// Picks a random loader texture index from 0 to Loaders.Length - 1.
 		float value = UnityEngine.Random.Range(0, Loaders.Length);
 		Loader.renderer.material.mainTexture = Loaders[(int)value];
