@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 using Array = UnityScript.Lang.Array;
@@ -101,7 +99,7 @@ public class win : MonoBehaviour
 	/// grant adds its reward to PPREF_Gold, sets the flag to 1 so it is never paid twice, and
 	/// starts its banner. Coroutine code runs synchronously until its first yield. With no new
 	/// achievement, the whole method, including the final PPREF_Gold save, finishes inside Start's
-	/// StartCoroutine_Auto call.
+	/// StartCoroutine call.
 	/// </summary>
 	public virtual IEnumerator checkAchievements()
 	{
@@ -121,480 +119,480 @@ public class win : MonoBehaviour
 		AchievementEnCours = 0;
 		// The key is "achievement" plus the index, for example "achievement0". A missing key reads
 		// as 0, which means not yet earned.
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		// The thresholds use "greater than limit minus one": > 4 means at least 5, matching the
 		// "5km" label.
 		if (PPREF_TotalHighKM > 4 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			// The 0.2 s pause staggers banners when several achievements are granted on the same
 			// run.
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 1;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalHighKM > 9 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 2;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalHighKM > 14 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 3;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalHighKM > 19 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 4;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalHighKM > 24 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 5;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalHighKM > 49 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 6;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		// Speed achievements use the saved high speed, for example > 149 means at least 150 for
 		// the "150km/h" label.
 		if (PPREF_HighSpeed > 149 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 7;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_HighSpeed > 174 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 8;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_HighSpeed > 199 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 9;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_HighSpeed > 249 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 10;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_HighSpeed > 299 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 11;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_HighSpeed > 399 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 12;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		// Credit achievements compare the saved best credits, not the amount won on this run.
 		if (PPREF_HighGold > 49 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 13;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_HighGold > 99 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 14;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_HighGold > 149 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 15;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_HighGold > 199 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 16;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_HighGold > 299 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 17;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_HighGold > 499 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 18;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalKM > 999 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 19;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalKM > 1999 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 20;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalKM > 4999 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 21;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalKM > 9999 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 22;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalKM > 19999 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 23;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalPlayed > 9 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 24;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalPlayed > 19 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 25;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalPlayed > 39 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 26;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalPlayed > 99 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 27;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalPlayed > 149 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 28;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalPlayed > 299 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 29;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalArrest > 9 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 30;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalArrest > 19 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 31;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalArrest > 39 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 32;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalArrest > 74 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 33;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalArrest > 99 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 34;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		// Indexes 34 to 40 are earned by owning car 1 to 7. Any positive owned flag counts.
 		int car = PlayerPrefs.GetInt("PPREF_OWNEDCAR1");
 		if (car > 0 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 35;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		int car2 = PlayerPrefs.GetInt("PPREF_OWNEDCAR2");
 		if (car2 > 0 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 36;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		int car3 = PlayerPrefs.GetInt("PPREF_OWNEDCAR3");
 		if (car3 > 0 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 37;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		int car4 = PlayerPrefs.GetInt("PPREF_OWNEDCAR4");
 		if (car4 > 0 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 38;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		int car5 = PlayerPrefs.GetInt("PPREF_OWNEDCAR5");
 		if (car5 > 0 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 39;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		int car6 = PlayerPrefs.GetInt("PPREF_OWNEDCAR6");
 		if (car6 > 0 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 40;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		int car7 = PlayerPrefs.GetInt("PPREF_OWNEDCAR7");
 		if (car7 > 0 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 41;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		// Indexes 41 to 45 use the saved burglar total, for example > 9 means at least 10 for
 		// "Traffic Criminals : 10".
 		if (PPREF_TotalBurglar > 9 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 42;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalBurglar > 99 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 43;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalBurglar > 199 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 44;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalBurglar > 299 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		AchievementEnCours = 45;
-		thisAchievement = PlayerPrefs.GetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours));
+		thisAchievement = PlayerPrefs.GetInt("achievement" + AchievementEnCours);
 		if (PPREF_TotalBurglar > 499 && thisAchievement == 0)
 		{
 			PPREF_Gold += achievementsEarning[AchievementEnCours];
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("achievement", (object)AchievementEnCours), 1);
+			PlayerPrefs.SetInt("achievement" + AchievementEnCours, 1);
 			totalAchievement++;
-			StartCoroutine_Auto(showAchievement(AchievementEnCours));
+			StartCoroutine(showAchievement(AchievementEnCours));
 			yield return new WaitForSeconds(0.2f);
 		}
 		// Start saved and showed the totals after the first grant only, so any grant brings them up
@@ -603,8 +601,8 @@ public class win : MonoBehaviour
 		{
 			PPREF_GlobalGold = savedGlobalGold + PPREF_Gold;
 			PlayerPrefs.SetInt("PPREF_GlobalGold", PPREF_GlobalGold);
-			((TextMesh)GameObject.Find("txtgoldtotal").GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition("Total : ", PPREF_GlobalGold.ToString());
-			((TextMesh)GameObject.Find("txtgoldwin").GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition("Credits : ", PPREF_Gold.ToString());
+			((TextMesh)GameObject.Find("txtgoldtotal").GetComponent(typeof(TextMesh))).text = "Total : " + PPREF_GlobalGold.ToString();
+			((TextMesh)GameObject.Find("txtgoldwin").GetComponent(typeof(TextMesh))).text = "Credits : " + PPREF_Gold.ToString();
 		}
 		// Saves PPREF_Gold with the rewards granted here. It runs once, after every check; a stop
 		// partway through the coroutine leaves PPREF_Gold unsaved, and OnDestroy adds the rewards
@@ -629,7 +627,7 @@ public class win : MonoBehaviour
 		// Spawned at y = 300, above the visible area, so the first tween slides it in from
 		// off-screen.
 		localElement = (GameObject)UnityEngine.Object.Instantiate(GO_Achievement, new Vector3(0f, 300f, -25f), Quaternion.Euler(0f, 0f, 0f));
-		localElement.name = RuntimeServices.op_Addition("achievement", (object)myAchievement);
+		localElement.name = "achievement" + myAchievement;
 		int num = 0;
 		// Scans every object for the freshly spawned child text objects by name. Each one is
 		// renamed with the index, so the next banner's scan does not find and overwrite it.
@@ -639,16 +637,16 @@ public class win : MonoBehaviour
 		{
 			if (array[num].name == "achievementTXT")
 			{
-				array[num].name = RuntimeServices.op_Addition("achievementTXT", (object)myAchievement);
+				array[num].name = "achievementTXT" + myAchievement;
 				myTextMesh = (TextMesh)array[num].GetComponent(typeof(TextMesh));
-				myTextMesh.text = (string)RuntimeServices.Coerce(achievementsList[myAchievement], typeof(string));
-				AchievementText = RuntimeServices.op_Addition(RuntimeServices.op_Addition(AchievementText, " "), achievementsList[myAchievement]);
+				myTextMesh.text = (string)achievementsList[myAchievement];
+				AchievementText = AchievementText + " " + achievementsList[myAchievement];
 			}
 			else if (array[num].name == "achievementCredits")
 			{
-				array[num].name = RuntimeServices.op_Addition("achievementCredits", (object)myAchievement);
+				array[num].name = "achievementCredits" + myAchievement;
 				myTextMesh = (TextMesh)array[num].GetComponent(typeof(TextMesh));
-				myTextMesh.text = RuntimeServices.op_Addition((object)achievementsEarning[myAchievement], " Cr.");
+				myTextMesh.text = achievementsEarning[myAchievement] + " Cr.";
 			}
 			num++;
 		}
@@ -688,7 +686,7 @@ public class win : MonoBehaviour
 		PPREF_Gold = PlayerPrefs.GetInt("PPREF_Gold");
 		// Started before the +500 and the arrest increment below, so those are not part of the
 		// stats it reads.
-		StartCoroutine_Auto(checkAchievements());
+		StartCoroutine(checkAchievements());
 		// Sends EasyTouch gestures to this object, which is how On_SimpleTap gets called.
 		EasyTouch.SetOtherReceiverObject(this.gameObject);
 		PPREF_TotalArrest = PlayerPrefs.GetInt("PPREF_TotalArrest");
@@ -705,10 +703,10 @@ public class win : MonoBehaviour
 		PlayerPrefs.SetInt("PPREF_GlobalGold", PPREF_GlobalGold);
 		GameObject gameObject = GameObject.Find("txtgoldtotal");
 		TextMesh textMesh = (TextMesh)gameObject.GetComponent(typeof(TextMesh));
-		textMesh.text = RuntimeServices.op_Addition("Total : ", PPREF_GlobalGold.ToString());
+		textMesh.text = "Total : " + PPREF_GlobalGold.ToString();
 		gameObject = GameObject.Find("txtgoldwin");
 		textMesh = (TextMesh)gameObject.GetComponent(typeof(TextMesh));
-		textMesh.text = RuntimeServices.op_Addition("Credits : ", PPREF_Gold.ToString());
+		textMesh.text = "Credits : " + PPREF_Gold.ToString();
 		// The equality check means the unlock fires only on the run that brings the count to
 		// exactly 100. Demo installs (PPREF_Demo == 1) never get it.
 		if (PPREF_TotalArrest == 100 && PPREF_Demo != 1)

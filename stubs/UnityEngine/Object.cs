@@ -162,8 +162,6 @@ namespace UnityEngine
 		/// <summary>Runs now up to the first yield, then once per frame as the yields ask.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.Start(this, routine);
 
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
-
 		public static void print(object message) => Console.WriteLine(message);
 	}
 
