@@ -153,34 +153,34 @@ public class achievements : MonoBehaviour
 	}
 	
 	public virtual void  showAchievements ( int page  ){
-		var x = 0;
-		TextMesh y = null;
+		var achievementState = 0;
+		TextMesh rowText = null;
 		
-		// Entry z of page p is goal z + p*7, e.g. page 2 shows goals 14 to 20; slots past the end
+		// Slot n of page p shows goal n + p*7, e.g. page 2 shows goals 14 to 20; slots past the end
 		// of the list stay empty.
-		for(var z = 0 ; z < 7; z++){
-			if (achievementsList.length > (z + page * 7)){
+		for(var slot = 0 ; slot < 7; slot++){
+			if (achievementsList.length > (slot + page * 7)){
 				// The saved int for the goal picks which prefab to spawn, so it must stay within
 				// GO_Achievements.
-				x = PlayerPrefs.GetInt("achievement" + (z + page * 7));
+				achievementState = PlayerPrefs.GetInt("achievement" + (slot + page * 7));
 				// Rows sit 14 units apart, from y 54 down to y -30.
-				Function_Element = (GameObject)Instantiate(GO_Achievements[x], new Vector3 (0, 54 - (z * 14), 0), Quaternion.Euler (0,0,0));
-				Function_Element.name = "achievement" + z;
-				var zz = 0;
+				Function_Element = (GameObject)Instantiate(GO_Achievements[achievementState], new Vector3 (0, 54 - (slot * 14), 0), Quaternion.Euler (0,0,0));
+				Function_Element.name = "achievement" + slot;
+				var index = 0;
 				// Each new prefab brings children named achievementTXT and achievementCredits;
 				// renaming them with the slot number keeps the next row's search from matching
 				// them again.
-				var len = (GameObject[])(FindObjectsOfType(typeof(GameObject)));
-				for(var zzz = len.Length; zz < zzz ; zz++){
-					if (len[zz].name == "achievementTXT"){
-						len[zz].name = "achievementTXT"+z;
-						y = (TextMesh)len[zz].GetComponent(typeof(TextMesh));
-						y.text = (string)achievementsList[z + page * 7];
+				var allObjects = (GameObject[])(FindObjectsOfType(typeof(GameObject)));
+				for(var count = allObjects.Length; index < count ; index++){
+					if (allObjects[index].name == "achievementTXT"){
+						allObjects[index].name = "achievementTXT"+slot;
+						rowText = (TextMesh)allObjects[index].GetComponent(typeof(TextMesh));
+						rowText.text = (string)achievementsList[slot + page * 7];
 					}
-					else if (len[zz].name == "achievementCredits"){
-						len[zz].name = "achievementCredits"+z;
-						y = (TextMesh)len[zz].GetComponent(typeof(TextMesh));
-						y.text = achievementsEarning[z + page * 7] + " Cr.";
+					else if (allObjects[index].name == "achievementCredits"){
+						allObjects[index].name = "achievementCredits"+slot;
+						rowText = (TextMesh)allObjects[index].GetComponent(typeof(TextMesh));
+						rowText.text = achievementsEarning[slot + page * 7] + " Cr.";
 					}
 				}
 			}
@@ -219,8 +219,8 @@ public class achievements : MonoBehaviour
 	/// Removes rows by their slot names; the page argument is not used.
 	/// </summary>
 	public virtual void  destroyAchievements ( int page  ){
-		for(var z = 0 ; z < 7; z++){
-			Function_Element = GameObject.Find("achievement" + z);
+		for(var slot = 0 ; slot < 7; slot++){
+			Function_Element = GameObject.Find("achievement" + slot);
 			if (Function_Element ) 
 			{			
 				Destroy (Function_Element);

@@ -302,8 +302,8 @@ public class boutique : MonoBehaviour
 	public virtual void updateBonusShield()
 	{
 		PPREF_ShieldBonus = PlayerPrefs.GetInt("PPREF_ShieldBonus");
-		GameObject bt = GameObject.Find("TXT_Bouclier");
-		var text = bt.GetComponent<TextMesh>();
+		GameObject labelObject = GameObject.Find("TXT_Bouclier");
+		var text = labelObject.GetComponent<TextMesh>();
 		if (PPREF_Langue == 0)
 		{
 			text.text = "Bouclier : " + PPREF_ShieldBonus + "/7";
@@ -312,8 +312,8 @@ public class boutique : MonoBehaviour
 		{
 			text.text = "Shield : " + PPREF_ShieldBonus + "/7";
 		}
-		bt = GameObject.Find("Prix_Bouclier");
-		text = bt.GetComponent<TextMesh>();
+		labelObject = GameObject.Find("Prix_Bouclier");
+		text = labelObject.GetComponent<TextMesh>();
 		if (PPREF_Langue == 0)
 		{
 			// Priced only while a next step exists; the demo build stops at level 2 (levels 0 and
@@ -362,8 +362,8 @@ public class boutique : MonoBehaviour
 	public virtual void updateBonusSpeed()
 	{
 		PPREF_SpeedBonus = PlayerPrefs.GetInt("PPREF_SpeedBonus");
-		GameObject bt = GameObject.Find("TXT_Vitesse");
-		var text = bt.GetComponent<TextMesh>();
+		GameObject labelObject = GameObject.Find("TXT_Vitesse");
+		var text = labelObject.GetComponent<TextMesh>();
 		if (PPREF_Langue == 0)
 		{
 			text.text = "Vitesse : " + PPREF_SpeedBonus + "/7";
@@ -372,8 +372,8 @@ public class boutique : MonoBehaviour
 		{
 			text.text = "Speed : " + PPREF_SpeedBonus + "/7";
 		}
-		bt = GameObject.Find("Prix_Vitesse");
-		text = bt.GetComponent<TextMesh>();
+		labelObject = GameObject.Find("Prix_Vitesse");
+		text = labelObject.GetComponent<TextMesh>();
 		if (PPREF_Langue == 0)
 		{
 			if (getPrice(PPREF_SpeedBonus) > 0 && (PPREF_Demo == 0 || PPREF_SpeedBonus < 2))
@@ -415,8 +415,8 @@ public class boutique : MonoBehaviour
 	public virtual void updateBonusHandle()
 	{
 		PPREF_HandleBonus = PlayerPrefs.GetInt("PPREF_HandleBonus");
-		GameObject bt = GameObject.Find("TXT_handle");
-		var text = bt.GetComponent<TextMesh>();
+		GameObject labelObject = GameObject.Find("TXT_handle");
+		var text = labelObject.GetComponent<TextMesh>();
 		if (PPREF_Langue == 0)
 		{
 			text.text = "Direction : " + PPREF_HandleBonus + "/7";
@@ -425,8 +425,8 @@ public class boutique : MonoBehaviour
 		{
 			text.text = "Handling : " + PPREF_HandleBonus + "/7";
 		}
-		bt = GameObject.Find("Prix_handle");
-		text = bt.GetComponent<TextMesh>();
+		labelObject = GameObject.Find("Prix_handle");
+		text = labelObject.GetComponent<TextMesh>();
 		if (PPREF_Langue == 0)
 		{
 			if (getPrice(PPREF_HandleBonus) > 0 && (PPREF_Demo == 0 || PPREF_HandleBonus < 2))
@@ -468,8 +468,8 @@ public class boutique : MonoBehaviour
 	public virtual void updateBonusGold()
 	{
 		PPREF_GoldBonus = PlayerPrefs.GetInt("PPREF_GoldBonus");
-		GameObject bt = GameObject.Find("TXT_goldBonus");
-		var text = bt.GetComponent<TextMesh>();
+		GameObject labelObject = GameObject.Find("TXT_goldBonus");
+		var text = labelObject.GetComponent<TextMesh>();
 		if (PPREF_Langue == 0)
 		{
 			// Both branches use the same wording, since "Credits" reads the same in French and
@@ -480,8 +480,8 @@ public class boutique : MonoBehaviour
 		{
 			text.text = "Credits : " + PPREF_GoldBonus + "/7";
 		}
-		bt = GameObject.Find("Prix_Gold");
-		text = bt.GetComponent<TextMesh>();
+		labelObject = GameObject.Find("Prix_Gold");
+		text = labelObject.GetComponent<TextMesh>();
 		if (PPREF_Langue == 0)
 		{
 			if (getPrice(PPREF_GoldBonus) > 0 && (PPREF_Demo == 0 || PPREF_GoldBonus < 2))
@@ -538,38 +538,38 @@ public class boutique : MonoBehaviour
 		PPREF_OWNEDCAR8 = PlayerPrefs.GetInt("PPREF_OWNEDCAR8");
 		// PPREF_CarPlayer indexes Voitures directly; a stored value outside 0..8, or a shorter
 		// array, throws here.
-		GameObject bt = (GameObject)Instantiate(Voitures[(int)PPREF_CarPlayer], new Vector3(25f, 52f, -16f), Quaternion.Euler(282f, 169f, 46f));
-		bt.name = "PLAYERCAR";
-		bt.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
-		GameObject bu = null;
-		int bv = 0;
+		GameObject playerCar = (GameObject)Instantiate(Voitures[(int)PPREF_CarPlayer], new Vector3(25f, 52f, -16f), Quaternion.Euler(282f, 169f, 46f));
+		playerCar.name = "PLAYERCAR";
+		playerCar.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
+		GameObject carouselCar = null;
+		int carIndex = 0;
 		// Only the browsed car sits at x=0, z=0; the rest are parked at 300,300, off the visible
 		// area. Missing "VoitureN" objects are skipped.
-		while (bv < 9)
+		while (carIndex < 9)
 		{
-			bu = GameObject.Find("Voiture" + bv);
-			if (bu && bv != LEVEL_CurrentCar)
+			carouselCar = GameObject.Find("Voiture" + carIndex);
+			if (carouselCar && carIndex != LEVEL_CurrentCar)
 			{
-				Vector3 carPosition = bu.transform.position;
+				Vector3 carPosition = carouselCar.transform.position;
 				carPosition.z = 300;
-				bu.transform.position = carPosition;
-				carPosition = bu.transform.position;
+				carouselCar.transform.position = carPosition;
+				carPosition = carouselCar.transform.position;
 				carPosition.x = 300;
-				bu.transform.position = carPosition;
+				carouselCar.transform.position = carPosition;
 			}
 			else
 			{
-				if (bu && bv == LEVEL_CurrentCar)
+				if (carouselCar && carIndex == LEVEL_CurrentCar)
 				{
-					Vector3 carPosition = bu.transform.position;
+					Vector3 carPosition = carouselCar.transform.position;
 					carPosition.z = 0;
-					bu.transform.position = carPosition;
-					carPosition = bu.transform.position;
+					carouselCar.transform.position = carPosition;
+					carPosition = carouselCar.transform.position;
 					carPosition.x = 0;
-					bu.transform.position = carPosition;
+					carouselCar.transform.position = carPosition;
 				}
 			}
-			bv++;
+			carIndex++;
 		}
 		GameObject text_to_use = null;
 		TextMesh text = null;

@@ -58,10 +58,9 @@ public class car : MonoBehaviour {
 		{
 			// The clamp sets x to 0.58, just inside the 0.57 test, so the next frame does not
 			// trigger the clamp again.
-			var LocalFloat = 0.58f;
-			Vector3 LocalVector = this.transform.position;
-			LocalVector.x = LocalFloat;
-			this.transform.position = LocalVector;
+			Vector3 carPosition = this.transform.position;
+			carPosition.x = 0.58f;
+			this.transform.position = carPosition;
 			// The sideways push scales with Time.deltaTime, so at 60 fps it is about 50 * 0.0167 =
 			// 0.83 units per second back toward the road; a slower frame gives a larger push.
 			this.rigidbody.velocity = new Vector3 ((50 * Time.deltaTime),0,0);
@@ -71,10 +70,9 @@ public class car : MonoBehaviour {
 		{
 			// The right edge works the same way: over 9.4 snaps back to 9.2 and pushes left;
 			// steering direction is zeroed so input does not push straight back out.
-			var StartFloat1 = 9.2f;
-			Vector3 CoordFloat1 = this.transform.position;
-			CoordFloat1.x = StartFloat1;
-			this.transform.position = CoordFloat1;
+			Vector3 carPosition = this.transform.position;
+			carPosition.x = 9.2f;
+			this.transform.position = carPosition;
 			this.rigidbody.velocity = new Vector3 ((-50 * Time.deltaTime),0,0);
 			JS_RoadRunner.LEVEL_direction = 0;
 		}
@@ -161,10 +159,9 @@ public class car : MonoBehaviour {
 			// Both branches change only x, so y and z stay as set in the scene.
 			if (JS_RoadRunner.PPREF_Qualite > 3)
 			{
-				var StartFloat1 = 0;
-				Vector3 CoordFloat1 = PARTICLES_Effect[0].transform.localPosition;
-				CoordFloat1.x = StartFloat1;
-				PARTICLES_Effect[0].transform.localPosition = CoordFloat1;
+				Vector3 firePosition = PARTICLES_Effect[0].transform.localPosition;
+				firePosition.x = 0;
+				PARTICLES_Effect[0].transform.localPosition = firePosition;
 			}
 			// The fire loop is heard only while the shield is exactly 0, at the player's effect
 			// volume.
@@ -172,10 +169,9 @@ public class car : MonoBehaviour {
 		}
 		else
 		{
-			var StartFloat2 = 100;
-			Vector3 CoordFloat2 = PARTICLES_Effect[0].transform.localPosition;
-			CoordFloat2.x = StartFloat2;
-			PARTICLES_Effect[0].transform.localPosition = CoordFloat2;
+			Vector3 firePosition = PARTICLES_Effect[0].transform.localPosition;
+			firePosition.x = 100;
+			PARTICLES_Effect[0].transform.localPosition = firePosition;
 			effectSoundFire.volume = 0;
 		}
 			JS_RoadRunner.PPREF_CarSpeed = JS_RoadRunner.PPREF_CarSpeed - 0.5f;
@@ -197,11 +193,11 @@ public class car : MonoBehaviour {
 				jumpCallBack = 1;
 				effectSound.PlayOneShot(effetsSon[6]);
 				JS_RoadRunner.PPREF_CarSpeed = JS_RoadRunner.PPREF_CarSpeed + 0.5f;
-				float LocalFloat = JS_RoadRunner.LEVEL_direction;
+				float sidewaysSpeed = JS_RoadRunner.LEVEL_direction;
 				// Sideways launch follows the current steering, e.g. direction 1 at 60 fps gives 1
 				// * 500 * 0.0167 ≈ 8.3 along x.
-				LocalFloat = LocalFloat * 500 * Time.deltaTime;
-				this.rigidbody.velocity = new Vector3 (LocalFloat,(500 * Time.deltaTime),0);;
+				sidewaysSpeed = sidewaysSpeed * 500 * Time.deltaTime;
+				this.rigidbody.velocity = new Vector3 (sidewaysSpeed,(500 * Time.deltaTime),0);;
 				iTween.PunchScale(this.gameObject,
 						new Hashtable{
 							{"x",0.8f},
@@ -236,19 +232,17 @@ public class car : MonoBehaviour {
 		{
 			if (JS_RoadRunner.PPREF_Qualite > 3)
 			{
-				var StartFloat1 = 0;
-				Vector3 CoordFloat1 = PARTICLES_Effect[0].transform.localPosition;
-				CoordFloat1.x = StartFloat1;
-				PARTICLES_Effect[0].transform.localPosition = CoordFloat1;
+				Vector3 firePosition = PARTICLES_Effect[0].transform.localPosition;
+				firePosition.x = 0;
+				PARTICLES_Effect[0].transform.localPosition = firePosition;
 			}
 			effectSoundFire.volume = JS_RoadRunner.PPREF_SoundVolume ;
 		}
 		else
 		{
-			var StartFloat2 = 100;
-			Vector3 CoordFloat2 = PARTICLES_Effect[0].transform.localPosition;
-			CoordFloat2.x = StartFloat2;
-			PARTICLES_Effect[0].transform.localPosition = CoordFloat2;
+			Vector3 firePosition = PARTICLES_Effect[0].transform.localPosition;
+			firePosition.x = 100;
+			PARTICLES_Effect[0].transform.localPosition = firePosition;
 			effectSoundFire.volume = 0;
 		}
 			JS_RoadRunner.PPREF_ShieldCounter = 100;
@@ -498,10 +492,9 @@ public class car : MonoBehaviour {
 			{
 				JS_RoadRunner.PPREF_CarShield = JS_RoadRunner.PPREF_CarShield + 1;
 			}
-			var StartFloat3 = 100;
-			Vector3 CoordFloat3 = PARTICLES_Effect[0].transform.localPosition;
-			CoordFloat3.x = StartFloat3;
-			PARTICLES_Effect[0].transform.localPosition = CoordFloat3;
+			Vector3 firePosition = PARTICLES_Effect[0].transform.localPosition;
+			firePosition.x = 100;
+			PARTICLES_Effect[0].transform.localPosition = firePosition;
 						effectSoundFire.volume = 0;
 				Destroy(collision.gameObject);
 				playParticle(3);
@@ -620,25 +613,21 @@ public class car : MonoBehaviour {
 		{
 			SETTINGS_MaxGoldBreak = 1;
 		LocalGameObject = GameObject.Find("HUD_MaxCredits");
-		var StartFloat2 = 15;
-		Vector3 CoordFloat2 = LocalGameObject.transform.position;
-		CoordFloat2.y = StartFloat2;
-		LocalGameObject.transform.position = CoordFloat2;
+		Vector3 maxCreditsPosition = LocalGameObject.transform.position;
+		maxCreditsPosition.y = 15;
+		LocalGameObject.transform.position = maxCreditsPosition;
 		LocalGameObject = GameObject.Find("HUD_MaxDistance");
-		var StartFloat3 = 15;
-		Vector3 CoordFloat3 = LocalGameObject.transform.position;
-		CoordFloat3.y = StartFloat3;
-		LocalGameObject.transform.position = CoordFloat3;
+		Vector3 maxDistancePosition = LocalGameObject.transform.position;
+		maxDistancePosition.y = 15;
+		LocalGameObject.transform.position = maxDistancePosition;
 		LocalGameObject = GameObject.Find("HUD_MaxSpeed");
-		var StartFloat4 = 15;
-		Vector3 CoordFloat4 = LocalGameObject.transform.position;
-		CoordFloat4.y = StartFloat4;
-		LocalGameObject.transform.position = CoordFloat4;
+		Vector3 maxSpeedPosition = LocalGameObject.transform.position;
+		maxSpeedPosition.y = 15;
+		LocalGameObject.transform.position = maxSpeedPosition;
 		LocalGameObject = GameObject.Find("HUD_HighScore");
-		var StartFloat5 = 15;
-		Vector3 CoordFloat5 = LocalGameObject.transform.position;
-		CoordFloat5.y = StartFloat5;
-		LocalGameObject.transform.position = CoordFloat5;
+		Vector3 highScorePosition = LocalGameObject.transform.position;
+		highScorePosition.y = 15;
+		LocalGameObject.transform.position = highScorePosition;
 		LocalGameObject = GameObject.Find("HUD_MaxCredits");
 		iTween.MoveTo(LocalGameObject,
 			new Hashtable{
@@ -667,10 +656,9 @@ public class car : MonoBehaviour {
 		// it.
 		if (jumpObject)
 		{
-			var StartFloat1 = 17;
-			Vector3 CoordFloat1 = jumpObject.transform.position;
-			CoordFloat1.y = StartFloat1;
-			jumpObject.transform.position = CoordFloat1;
+			Vector3 previousPosition = jumpObject.transform.position;
+			previousPosition.y = 17;
+			jumpObject.transform.position = previousPosition;
 		}
 		if (LEVEL_JumpState == 1)
 		{
@@ -708,10 +696,9 @@ public class car : MonoBehaviour {
 		}
 		// A newer jump changes jumpObject, so this coroutine keeps its own indicator.
 		var JumpObjectShown = jumpObject;
-		var StartFloat2 = 8 + PosMessage;
-		Vector3 CoordFloat2 = jumpObject.transform.position;
-		CoordFloat2.y = StartFloat2;
-		jumpObject.transform.position = CoordFloat2;
+		Vector3 indicatorPosition = jumpObject.transform.position;
+		indicatorPosition.y = 8 + PosMessage;
+		jumpObject.transform.position = indicatorPosition;
 		// The punch and final hide only act if the indicator is still below 10; a newer jump that
 		// sent it back to 17 keeps this coroutine from disturbing it.
 		if (jumpObject.transform.position.y < 10)
@@ -742,10 +729,9 @@ public class car : MonoBehaviour {
 		yield return new WaitForSeconds (0.7f);
 		if (JumpObjectShown.transform.position.y < 10)
 		{
-			var StartFloat3 = 17;
-			Vector3 CoordFloat3 = JumpObjectShown.transform.position;
-			CoordFloat3.y = StartFloat3;
-			JumpObjectShown.transform.position = CoordFloat3;
+			Vector3 shownPosition = JumpObjectShown.transform.position;
+			shownPosition.y = 17;
+			JumpObjectShown.transform.position = shownPosition;
 		}
 		yield break;
 	}
@@ -787,10 +773,9 @@ public class car : MonoBehaviour {
 	public IEnumerator showTicketed ()
 	{
 		var initialScale = GO_Ticketed.transform.localScale;
-		var StartFloat1 = 7.8f + PosMessage;
-		Vector3 CoordFloat1 = GO_Ticketed.transform.position;
-		CoordFloat1.y = StartFloat1;
-		GO_Ticketed.transform.position = CoordFloat1;
+		Vector3 shownPosition = GO_Ticketed.transform.position;
+		shownPosition.y = 7.8f + PosMessage;
+		GO_Ticketed.transform.position = shownPosition;
 		// The punch amount is taken from the current scale, so a punch still running when the
 		// second starts makes a different amount; the saved initial scale is restored at the end.
 		iTween.PunchScale(GO_Ticketed,
@@ -815,10 +800,9 @@ public class car : MonoBehaviour {
 			});
 		
 		yield return new WaitForSeconds (0.5f);
-		var StartFloat2 = 15;
-		Vector3 CoordFloat2 = GO_Ticketed.transform.position;
-		CoordFloat2.y = StartFloat2;
-		GO_Ticketed.transform.position = CoordFloat2;
+		Vector3 hiddenPosition = GO_Ticketed.transform.position;
+		hiddenPosition.y = 15;
+		GO_Ticketed.transform.position = hiddenPosition;
 		GO_Ticketed.transform.localScale = initialScale;
 	}
 

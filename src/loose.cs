@@ -661,8 +661,8 @@ public class loose : MonoBehaviour
         // Keeps the device screen awake while the results screen is open.
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // Picks a random loader texture.
-        float myGo = Random.Range(0, Loaders.Length);
-        (Loader.renderer.material).mainTexture = Loaders[(int)myGo];
+        int loaderIndex = Random.Range(0, Loaders.Length);
+        Loader.renderer.material.mainTexture = Loaders[loaderIndex];
         // Resets the saved car speed to 0 for the next run.
         PlayerPrefs.SetFloat("PPREF_CarSpeed", 0);
         // PPREF_Gold starts as the credits saved for this race. checkAchievements then adds its
@@ -695,7 +695,7 @@ public class loose : MonoBehaviour
         newPos.z = -90;
         Loader.transform.position = newPos;
         PPREF_Langue = PlayerPrefs.GetInt("PPREF_Langue");
-        float r = (float)(0);
+        int tipIndex = 0;
         // Language 0 uses Tips and replay texture 1. Any other value uses TipsEn and replay
         // texture 0.
         if (PPREF_Langue == 0)
@@ -703,15 +703,15 @@ public class loose : MonoBehaviour
             Function_Element = GameObject.Find("Rejouer");
             Function_Element.renderer.material.mainTexture = LocalTextures[1];
             // Picks a random tip index from 0 to the array length less one.
-            r = Random.Range(0, Tips.Length);
-            GO_Tips.renderer.material.mainTexture = Tips[(int)r];
+            tipIndex = Random.Range(0, Tips.Length);
+            GO_Tips.renderer.material.mainTexture = Tips[tipIndex];
         }
         else
         {
             Function_Element = GameObject.Find("Rejouer");
             Function_Element.renderer.material.mainTexture = LocalTextures[0];
-            r = Random.Range(0, TipsEn.Length);
-            GO_Tips.renderer.material.mainTexture = TipsEn[(int)r];
+            tipIndex = Random.Range(0, TipsEn.Length);
+            GO_Tips.renderer.material.mainTexture = TipsEn[tipIndex];
         }
         PPREF_SoundVolume = PlayerPrefs.GetFloat("PPREF_SoundVolume");
         PPREF_MusicVolume = PlayerPrefs.GetFloat("PPREF_MusicVolume");

@@ -22,28 +22,27 @@ public class options_sliderMusic : MonoBehaviour
                 // Depth 1 places the touch point just in front of the camera, so only its x is
                 // used to follow the finger along the track.
                 genericGesture = GO_CameraCam.ScreenToWorldPoint(new Vector3(gesture.position.x, gesture.position.y, 1f));
-                var num = genericGesture.x;
+                var knobX = genericGesture.x;
                 // The track runs from -38 to 38 in world x, so the knob never leaves it.
-                if (!(num >= -38))
+                if (!(knobX >= -38))
                 {
-                    num = -38;
+                    knobX = -38;
                 }
-                if (!(num <= 38))
+                if (!(knobX <= 38))
                 {
-                    num = 38;
+                    knobX = 38;
                 }
-                var num2 = num;
-                var vector = transform.position;
-                vector.x = num2;
-                transform.position = vector;
-                var num3 = 76f;
-                var num4 = transform.position.x + 38f;
+                var knobPosition = transform.position;
+                knobPosition.x = knobX;
+                transform.position = knobPosition;
+                var trackLength = 76f;
+                var knobOffset = transform.position.x + 38f;
                 // Maps the track to 0..1 for saving: x = 0 gives 38 / 76 = 0.5.
-                var num5 = num4 / num3;
-                PlayerPrefs.SetFloat("PPREF_MusicVolume", num5);
+                var volume = knobOffset / trackLength;
+                PlayerPrefs.SetFloat("PPREF_MusicVolume", volume);
                 // Playback uses two thirds of the saved value, so a full slider (1) plays at about
                 // 0.67.
-                enceinte.volume = num5 / 1.5f;
+                enceinte.volume = volume / 1.5f;
             }
         }
     }

@@ -27,20 +27,19 @@ public class options_sliderQualite : MonoBehaviour
                 // Depth 1 places the touch point just in front of the camera, so only its x is
                 // used to follow the finger along the track.
                 genericGesture = GO_CameraCam.ScreenToWorldPoint(new Vector3(gesture.position.x, gesture.position.y, 1f));
-                var num = genericGesture.x;
+                var knobX = genericGesture.x;
                 // The track runs from -38 to 38 in world x, so the knob never leaves it.
-                if (!(num >= -38))
+                if (!(knobX >= -38))
                 {
-                    num = -38;
+                    knobX = -38;
                 }
-                if (!(num <= 38))
+                if (!(knobX <= 38))
                 {
-                    num = 38;
+                    knobX = 38;
                 }
-                var num2 = num;
-                var vector = transform.position;
-                vector.x = num2;
-                transform.position = vector;
+                var knobPosition = transform.position;
+                knobPosition.x = knobX;
+                transform.position = knobPosition;
                 // Bands: below -29 gives 1, -28 to -11 gives 2, -10 to 11 gives 3, 10 to 29 gives
                 // 4, above 28 gives 5. Between -29 and -28 no branch assigns, so the previous
                 // level stays.
@@ -90,38 +89,33 @@ public class options_sliderQualite : MonoBehaviour
                 // stop matches the saved level.
                 if (qualite == 1)
                 {
-                    var num = -38;
-                    var vector = transform.position;
-                    vector.x = num;
-                    transform.position = vector;
+                    var knobPosition = transform.position;
+                    knobPosition.x = -38;
+                    transform.position = knobPosition;
                 }
                 else if (qualite == 2)
                 {
-                    var num2 = -19;
-                    var vector2 = transform.position;
-                    vector2.x = num2;
-                    transform.position = vector2;
+                    var knobPosition = transform.position;
+                    knobPosition.x = -19;
+                    transform.position = knobPosition;
                 }
                 else if (qualite == 3)
                 {
-                    var num3 = 0;
-                    var vector3 = transform.position;
-                    vector3.x = num3;
-                    transform.position = vector3;
+                    var knobPosition = transform.position;
+                    knobPosition.x = 0;
+                    transform.position = knobPosition;
                 }
                 else if (qualite == 4)
                 {
-                    var num4 = 19;
-                    var vector4 = transform.position;
-                    vector4.x = num4;
-                    transform.position = vector4;
+                    var knobPosition = transform.position;
+                    knobPosition.x = 19;
+                    transform.position = knobPosition;
                 }
                 else if (qualite == 5)
                 {
-                    var num5 = 38;
-                    var vector5 = transform.position;
-                    vector5.x = num5;
-                    transform.position = vector5;
+                    var knobPosition = transform.position;
+                    knobPosition.x = 38;
+                    transform.position = knobPosition;
                 }
                 // Saved on every release of this slider. If no drag has set a level, the saved one
                 // is stored again.

@@ -22,27 +22,26 @@ public class options_sliderSound : MonoBehaviour
                 // Depth 1 places the touch point just in front of the camera, so only its x is
                 // used to follow the finger along the track.
                 genericGesture = GO_CameraCam.ScreenToWorldPoint(new Vector3(gesture.position.x, gesture.position.y, 1f));
-                var num = genericGesture.x;
+                var knobX = genericGesture.x;
                 // The track runs from -38 to 38 in world x, so the knob never leaves it.
-                if (!(num >= -38))
+                if (!(knobX >= -38))
                 {
-                    num = -38;
+                    knobX = -38;
                 }
-                if (!(num <= 38))
+                if (!(knobX <= 38))
                 {
-                    num = 38;
+                    knobX = 38;
                 }
-                var num2 = num;
-                var vector = transform.position;
-                vector.x = num2;
-                transform.position = vector;
-                var num3 = 76f;
-                var num4 = transform.position.x + 38f;
+                var knobPosition = transform.position;
+                knobPosition.x = knobX;
+                transform.position = knobPosition;
+                var trackLength = 76f;
+                var knobOffset = transform.position.x + 38f;
                 // Maps the track to 0..1: x = 19 gives 57 / 76 = 0.75. Unlike music, this value is
                 // applied unscaled.
-                var num5 = num4 / num3;
-                PlayerPrefs.SetFloat("PPREF_SoundVolume", num5);
-                soundEffect.volume = num5;
+                var volume = knobOffset / trackLength;
+                PlayerPrefs.SetFloat("PPREF_SoundVolume", volume);
+                soundEffect.volume = volume;
             }
         }
     }

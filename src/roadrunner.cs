@@ -419,7 +419,7 @@ public class roadrunner : MonoBehaviour
 
 	public void CreateInstances()
 	{
-		GameObject gameObject = null;
+		GameObject bridge = null;
 
 		for (int i = 0; i < GO_RoadPont.Length; i++)
 		{
@@ -427,10 +427,10 @@ public class roadrunner : MonoBehaviour
 			// instantiateNewRoad finds them by those names, and refreshRoads parks them here.
 			for (int j = 0; j < 5; j++)
 			{
-				gameObject = (GameObject)Instantiate(GO_RoadPont[i], new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0));
-				gameObject.transform.parent = GO_PontPool.transform;
-				gameObject.transform.localPosition = new Vector3(0, 0, 0);
-				gameObject.gameObject.name = "Pont" + i;
+				bridge = (GameObject)Instantiate(GO_RoadPont[i], new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0));
+				bridge.transform.parent = GO_PontPool.transform;
+				bridge.transform.localPosition = new Vector3(0, 0, 0);
+				bridge.gameObject.name = "Pont" + i;
 			}
 		}
 
@@ -1290,7 +1290,7 @@ public class roadrunner : MonoBehaviour
 
 	}
 
-	public void instantiateNewRoad(float int_Pos)
+	public void instantiateNewRoad(float positionZ)
 	{
 		// LEVEL_MaxRoads counts every chunk ever created, not the number alive. runGame uses it as
 		// a progress clock: above 4 the game starts, above 6 traffic starts, and at 15 the intro
@@ -1348,7 +1348,7 @@ public class roadrunner : MonoBehaviour
 			// Once any chunk exists, the argument is ignored. Each new chunk goes exactly 110 past
 			// the last one. So the 0 passed from runGame still lands in the right place, and the
 			// first Start call is the only one whose argument is used.
-			int_Pos = GO_LastCreatedChunk.position.z + 110;
+			positionZ = GO_LastCreatedChunk.position.z + 110;
 		}
 
 		prefix = "Road" + LEVEL_MaxRoads + "_";
@@ -1399,7 +1399,7 @@ public class roadrunner : MonoBehaviour
 		// strips this prefix when it recycles a chunk.
 		GO_MaxRoad.gameObject.name = prefix + GO_MaxRoad.gameObject.name;
 		GO_MaxRoad.parent = GO_RoadContainer.transform;
-		GO_MaxRoad.position = new Vector3(0, 0, int_Pos);
+		GO_MaxRoad.position = new Vector3(0, 0, positionZ);
 		GO_MaxRoad.parent = GO_RoadContainer.transform;
 
 		TableauRoute.Push(GO_MaxRoad);
@@ -1425,11 +1425,11 @@ public class roadrunner : MonoBehaviour
 				LocalFloat = LEVEL_Positions[Random.Range(0, LEVEL_Positions.Length)];
 				LEVEL_MaxTraffic++;
 
-				int int_MoveSecurite = (int)Mathf.Floor(Random.value * 350);
+				int burglarRoll = (int)Mathf.Floor(Random.value * 350);
 
 				// About 1 spawn in 175 (rolls 0 and 1 out of 350) uses element 6 of GO_Traffic
 				// instead, with no new delay set. So another roll follows on the next frame.
-				if (int_MoveSecurite > 1)
+				if (burglarRoll > 1)
 				{
 
 					GO_FunctionElement = (GameObject)Instantiate(GO_Traffic[LocalInt], new Vector3(LocalFloat, -0.84f, 300), Quaternion.Euler(0, 0, 0));
@@ -1547,14 +1547,14 @@ public class roadrunner : MonoBehaviour
 
 		if (gesture.pickObject)
 		{
-			string str_do = gesture.pickObject.name;
+			string touchedName = gesture.pickObject.name;
 
 			{
 				// Any other object picked on touch-down is ignored, so touch-up still cancels
 				// steering.
-				if (str_do != "HUD_ArrowLeft")
+				if (touchedName != "HUD_ArrowLeft")
 				{
-					if (str_do == "HUD_ArrowRight")
+					if (touchedName == "HUD_ArrowRight")
 					{
 						rightDirection(PPREF_Handle);
 						return;
@@ -1583,42 +1583,42 @@ public class roadrunner : MonoBehaviour
 			// Taps count only when GO_CameraCam is assigned.
 			if (GO_CameraCam)
 			{
-				string str_The = gesture.pickObject.name;
+				string tappedName = gesture.pickObject.name;
 
 				{
-					if (str_The != "HUD_BoutonNitro")
+					if (tappedName != "HUD_BoutonNitro")
 					{
-						if (str_The != "BoutonPause")
+						if (tappedName != "BoutonPause")
 						{
-							if (str_The != "BoutonResume")
+							if (tappedName != "BoutonResume")
 							{
-								if (str_The != "BoutonReplay")
+								if (tappedName != "BoutonReplay")
 								{
-									if (str_The != "BoutonQuit")
+									if (tappedName != "BoutonQuit")
 									{
-										if (str_The != "1checkPlayer")
+										if (tappedName != "1checkPlayer")
 										{
-											if (str_The != "2checkNitro")
+											if (tappedName != "2checkNitro")
 											{
-												if (str_The != "3checkShield")
+												if (tappedName != "3checkShield")
 												{
-													if (str_The != "4checkTraffic")
+													if (tappedName != "4checkTraffic")
 													{
-														if (str_The != "5checkPieces")
+														if (tappedName != "5checkPieces")
 														{
-															if (str_The != "6checkVoleur")
+															if (tappedName != "6checkVoleur")
 															{
-																if (str_The != "7checkBonus")
+																if (tappedName != "7checkBonus")
 																{
-																	if (str_The != "8checkPoints")
+																	if (tappedName != "8checkPoints")
 																	{
 																		// The debug toggles flip 0/1 and swap texture 0 and
 																		// 1. For the DEBUG_check flags, 1 turns that
 																		// subsystem off in runGame. For 8invulBonus, 1 turns
 																		// on SETTINGS_Debug.
-																		if (str_The != "8invulBonus")
+																		if (tappedName != "8invulBonus")
 																		{
-																			if (str_The == "9hideme")
+																			if (tappedName == "9hideme")
 																			{
 
 																				GO_FunctionElement = GameObject.Find("DebugGUI");
@@ -2030,7 +2030,7 @@ public class roadrunner : MonoBehaviour
 
 	public void hideCatchMe()
 	{
-		GameObject GameObject_ = GameObject.Find("CatchMe");
+		GameObject catchMe = GameObject.Find("CatchMe");
 
 		// A step counter for the banner animation. Each tween calls this method again on
 		// GO_CameraMain when it finishes. Steps 5 and 11 hide the banner and jump the counter to 6
@@ -2041,7 +2041,7 @@ public class roadrunner : MonoBehaviour
 		{
 
 			{
-				iTween.MoveTo(GameObject_, iTween.Hash("y", GameObject_.transform.position.y + 5, "time", 0.5f, "easeType", "easeOutBack", "onCompleteTarget", GO_CameraMain, "onComplete", "hideCatchMe"));
+				iTween.MoveTo(catchMe, iTween.Hash("y", catchMe.transform.position.y + 5, "time", 0.5f, "easeType", "easeOutBack", "onCompleteTarget", GO_CameraMain, "onComplete", "hideCatchMe"));
 			}
 
 		}
@@ -2051,7 +2051,7 @@ public class roadrunner : MonoBehaviour
 			{
 
 				{
-					iTween.MoveTo(GameObject_, iTween.Hash("y", GameObject_.transform.position.y - 5, "time", 0.5f, "easeType", "easeInBack", "onCompleteTarget", GO_CameraMain, "onComplete", "hideCatchMe"));
+					iTween.MoveTo(catchMe, iTween.Hash("y", catchMe.transform.position.y - 5, "time", 0.5f, "easeType", "easeInBack", "onCompleteTarget", GO_CameraMain, "onComplete", "hideCatchMe"));
 				}
 
 			}
@@ -2061,7 +2061,7 @@ public class roadrunner : MonoBehaviour
 				{
 
 					{
-						iTween.MoveTo(GameObject_, iTween.Hash("y", GameObject_.transform.position.y + 5, "time", 0.5f, "easeType", "easeOutBack", "onCompleteTarget", GO_CameraMain, "onComplete", "hideCatchMe"));
+						iTween.MoveTo(catchMe, iTween.Hash("y", catchMe.transform.position.y + 5, "time", 0.5f, "easeType", "easeOutBack", "onCompleteTarget", GO_CameraMain, "onComplete", "hideCatchMe"));
 					}
 
 				}
@@ -2071,7 +2071,7 @@ public class roadrunner : MonoBehaviour
 					{
 
 						{
-							iTween.RotateTo(GameObject_, iTween.Hash("y", 90, "time", 0.5f, "onCompleteTarget", GO_CameraMain, "onComplete", "hideCatchMe"));
+							iTween.RotateTo(catchMe, iTween.Hash("y", 90, "time", 0.5f, "onCompleteTarget", GO_CameraMain, "onComplete", "hideCatchMe"));
 						}
 
 					}
@@ -2079,17 +2079,17 @@ public class roadrunner : MonoBehaviour
 					{
 						if (LEVEL_CatchMeStatus == 5)
 						{
-							GameObject_.renderer.enabled = false;
+							catchMe.renderer.enabled = false;
 							LEVEL_CatchMeStatus = 6;
 						}
 						else
 						{
 							if (LEVEL_CatchMeStatus == 6)
 							{
-								GameObject_.renderer.enabled = true;
+								catchMe.renderer.enabled = true;
 
 								{
-									iTween.RotateTo(GameObject_, iTween.Hash("y", -90, "time", 0.5f, "onCompleteTarget", GO_CameraMain, "onComplete", "hideCatchMe"));
+									iTween.RotateTo(catchMe, iTween.Hash("y", -90, "time", 0.5f, "onCompleteTarget", GO_CameraMain, "onComplete", "hideCatchMe"));
 								}
 
 
@@ -2100,7 +2100,7 @@ public class roadrunner : MonoBehaviour
 								{
 
 									{
-										iTween.MoveTo(GameObject_, iTween.Hash("y", GameObject_.transform.position.y + 5, "time", 0.5f, "easeType", "easeOutBack", "onCompleteTarget", GO_CameraMain, "onComplete", "hideCatchMe"));
+										iTween.MoveTo(catchMe, iTween.Hash("y", catchMe.transform.position.y + 5, "time", 0.5f, "easeType", "easeOutBack", "onCompleteTarget", GO_CameraMain, "onComplete", "hideCatchMe"));
 									}
 
 								}
@@ -2110,7 +2110,7 @@ public class roadrunner : MonoBehaviour
 									{
 
 										{
-											iTween.MoveTo(GameObject_, iTween.Hash("y", GameObject_.transform.position.y - 5, "time", 0.5f, "easeType", "easeInBack", "onCompleteTarget", GO_CameraMain, "onComplete", "hideCatchMe"));
+											iTween.MoveTo(catchMe, iTween.Hash("y", catchMe.transform.position.y - 5, "time", 0.5f, "easeType", "easeInBack", "onCompleteTarget", GO_CameraMain, "onComplete", "hideCatchMe"));
 										}
 
 									}
@@ -2120,7 +2120,7 @@ public class roadrunner : MonoBehaviour
 										{
 
 											{
-												iTween.MoveTo(GameObject_, iTween.Hash("y", GameObject_.transform.position.y + 5, "time", 0.5f, "easeType", "easeOutBack", "onCompleteTarget", GO_CameraMain, "onComplete", "hideCatchMe"));
+												iTween.MoveTo(catchMe, iTween.Hash("y", catchMe.transform.position.y + 5, "time", 0.5f, "easeType", "easeOutBack", "onCompleteTarget", GO_CameraMain, "onComplete", "hideCatchMe"));
 											}
 
 										}
@@ -2130,7 +2130,7 @@ public class roadrunner : MonoBehaviour
 											{
 
 												{
-													iTween.RotateTo(GameObject_, iTween.Hash("y", 90, "time", 0.5f, "onCompleteTarget", GO_CameraMain, "onComplete", "hideCatchMe"));
+													iTween.RotateTo(catchMe, iTween.Hash("y", 90, "time", 0.5f, "onCompleteTarget", GO_CameraMain, "onComplete", "hideCatchMe"));
 												}
 
 											}
@@ -2138,7 +2138,7 @@ public class roadrunner : MonoBehaviour
 											{
 												if (LEVEL_CatchMeStatus == 11)
 												{
-													GameObject_.renderer.enabled = false;
+													catchMe.renderer.enabled = false;
 													LEVEL_CatchMeStatus = 12;
 												}
 											}

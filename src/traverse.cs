@@ -28,8 +28,8 @@ public class traverse : MonoBehaviour {
           // This gives a z trigger depth between 25 and 324.
           activate = ((int)(Mathf.Floor((UnityEngine.Random.value*300))+25));
       
-			GameObject Camera = GameObject.Find("Main Camera");
-			JS_RoadRunner = (roadrunner)Camera.GetComponent("roadrunner");
+			GameObject mainCamera = GameObject.Find("Main Camera");
+			JS_RoadRunner = (roadrunner)mainCamera.GetComponent("roadrunner");
 		
      
     
@@ -53,16 +53,14 @@ public class traverse : MonoBehaviour {
                if (direction == 0) {
                       // Speed is applied per frame without deltaTime, so movement depends on frame
                       // rate.
-                      var a = transform.position.x - speed;
-                      var b = transform.position;
-                      b.x=a;
-                      transform.position = b;
+                      var position = transform.position;
+                      position.x = transform.position.x - speed;
+                      transform.position = position;
                } 
                else if (direction == 1) {
-                      var c = transform.position.x + speed;
-                      var d = transform.position;
-                      d.x=c;
-                      transform.position =d;
+                      var position = transform.position;
+                      position.x = transform.position.x + speed;
+                      transform.position = position;
                  
                }
                else if (direction == 2) {//going forward

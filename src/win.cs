@@ -628,27 +628,27 @@ public class win : MonoBehaviour
 		// off-screen.
 		localElement = (GameObject)UnityEngine.Object.Instantiate(GO_Achievement, new Vector3(0f, 300f, -25f), Quaternion.Euler(0f, 0f, 0f));
 		localElement.name = "achievement" + myAchievement;
-		int num = 0;
+		int index = 0;
 		// Scans every object for the freshly spawned child text objects by name. Each one is
 		// renamed with the index, so the next banner's scan does not find and overwrite it.
-		GameObject[] array = (GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject));
-		int i = ((System.Array)array).Length;
-		while (num < i)
+		GameObject[] allObjects = (GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject));
+		int count = ((System.Array)allObjects).Length;
+		while (index < count)
 		{
-			if (array[num].name == "achievementTXT")
+			if (allObjects[index].name == "achievementTXT")
 			{
-				array[num].name = "achievementTXT" + myAchievement;
-				myTextMesh = (TextMesh)array[num].GetComponent(typeof(TextMesh));
+				allObjects[index].name = "achievementTXT" + myAchievement;
+				myTextMesh = (TextMesh)allObjects[index].GetComponent(typeof(TextMesh));
 				myTextMesh.text = (string)achievementsList[myAchievement];
 				AchievementText = AchievementText + " " + achievementsList[myAchievement];
 			}
-			else if (array[num].name == "achievementCredits")
+			else if (allObjects[index].name == "achievementCredits")
 			{
-				array[num].name = "achievementCredits" + myAchievement;
-				myTextMesh = (TextMesh)array[num].GetComponent(typeof(TextMesh));
+				allObjects[index].name = "achievementCredits" + myAchievement;
+				myTextMesh = (TextMesh)allObjects[index].GetComponent(typeof(TextMesh));
 				myTextMesh.text = achievementsEarning[myAchievement] + " Cr.";
 			}
-			num++;
+			index++;
 		}
 		// Each banner stacks 14 units below the last. The 1st goes to 14, the 2nd to 0, and the
 		// 6th to -56.
@@ -678,8 +678,8 @@ public class win : MonoBehaviour
 		// Keeps the screen awake while the results are shown.
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		// Picks a random loader texture index from 0 to Loaders.Length - 1.
-		float value = UnityEngine.Random.Range(0, Loaders.Length);
-		Loader.renderer.material.mainTexture = Loaders[(int)value];
+		int loaderIndex = UnityEngine.Random.Range(0, Loaders.Length);
+		Loader.renderer.material.mainTexture = Loaders[loaderIndex];
 		PPREF_Demo = PlayerPrefs.GetInt("PPREF_Demo");
 		PlayerPrefs.SetFloat("PPREF_CarSpeed", 0f);
 		AchievementText = "See my achievements on Road Runner ! ";
@@ -701,12 +701,12 @@ public class win : MonoBehaviour
 		// gives 1700.
 		PPREF_GlobalGold = PPREF_Gold + PPREF_GlobalGold;
 		PlayerPrefs.SetInt("PPREF_GlobalGold", PPREF_GlobalGold);
-		GameObject gameObject = GameObject.Find("txtgoldtotal");
-		TextMesh textMesh = (TextMesh)gameObject.GetComponent(typeof(TextMesh));
-		textMesh.text = "Total : " + PPREF_GlobalGold.ToString();
-		gameObject = GameObject.Find("txtgoldwin");
-		textMesh = (TextMesh)gameObject.GetComponent(typeof(TextMesh));
-		textMesh.text = "Credits : " + PPREF_Gold.ToString();
+		GameObject thisGameObject = GameObject.Find("txtgoldtotal");
+		TextMesh myTextMesh = (TextMesh)thisGameObject.GetComponent(typeof(TextMesh));
+		myTextMesh.text = "Total : " + PPREF_GlobalGold.ToString();
+		thisGameObject = GameObject.Find("txtgoldwin");
+		myTextMesh = (TextMesh)thisGameObject.GetComponent(typeof(TextMesh));
+		myTextMesh.text = "Credits : " + PPREF_Gold.ToString();
 		// The equality check means the unlock fires only on the run that brings the count to
 		// exactly 100. Demo installs (PPREF_Demo == 1) never get it.
 		if (PPREF_TotalArrest == 100 && PPREF_Demo != 1)
@@ -719,11 +719,11 @@ public class win : MonoBehaviour
 		{
 			// When car 8 is not unlocked, the Interceptor display is moved to y = 300, out of
 			// view.
-			GameObject gameObject2 = GameObject.Find("Interceptor");
+			GameObject interceptor = GameObject.Find("Interceptor");
 			int num2 = 300;
-			Vector3 position = gameObject2.transform.position;
+			Vector3 position = interceptor.transform.position;
 			position.y = num2;
-			gameObject2.transform.position = position;
+			interceptor.transform.position = position;
 		}
 		// The loader is hidden and pushed to z = -90 while results show. The Rejouer branch of
 		// On_SimpleTap shows it again before loading the race.
@@ -795,13 +795,13 @@ public class win : MonoBehaviour
 	{
 		if ((bool)gesture.pickObject)
 		{
-			string text = gesture.pickObject.name;
-			GameObject gameObject = null;
-			if (text == "Quit")
+			string myLevelName = gesture.pickObject.name;
+			GameObject thisGameObject = null;
+			if (myLevelName == "Quit")
 			{
 				effectSound.PlayOneShot(effetsSon[0]);
-				gameObject = GameObject.Find("Quit");
-				iTween.PunchScale(gameObject, new Hashtable
+				thisGameObject = GameObject.Find("Quit");
+				iTween.PunchScale(thisGameObject, new Hashtable
 				{
 					{ "x", 1.05f },
 					{ "y", 1.05f },
@@ -813,11 +813,11 @@ public class win : MonoBehaviour
 				yield return new WaitForSeconds(0.7f);
 				Application.LoadLevel("scene_menu");
 			}
-			if (text == "Rejouer")
+			if (myLevelName == "Rejouer")
 			{
 				effectSound.PlayOneShot(effetsSon[1]);
-				gameObject = GameObject.Find("Rejouer");
-				iTween.PunchScale(gameObject, new Hashtable
+				thisGameObject = GameObject.Find("Rejouer");
+				iTween.PunchScale(thisGameObject, new Hashtable
 				{
 					{ "x", 1.05f },
 					{ "y", 1.05f },
@@ -827,10 +827,10 @@ public class win : MonoBehaviour
 				yield return new WaitForSeconds(0.7f);
 				// Moves "Decors" to x = 500 and shows the loader so they are what is on screen
 				// while the race scene loads.
-				GameObject gameObject2 = GameObject.Find("Decors");
-				Vector3 decorsPosition = gameObject2.transform.position;
+				GameObject decors = GameObject.Find("Decors");
+				Vector3 decorsPosition = decors.transform.position;
 				decorsPosition.x = 500f;
-				gameObject2.transform.position = decorsPosition;
+				decors.transform.position = decorsPosition;
 				Loader.renderer.enabled = true;
 				Application.LoadLevel("scene_mainRun");
 			}
