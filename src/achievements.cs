@@ -170,7 +170,7 @@ public class achievements : MonoBehaviour
 				// Each new prefab brings children named achievementTXT and achievementCredits;
 				// renaming them with the slot number keeps the next row's search from matching
 				// them again.
-				var allObjects = (GameObject[])(FindObjectsOfType(typeof(GameObject)));
+				var allObjects = (GameObject[])FindObjectsOfType(typeof(GameObject));
 				for(var count = allObjects.Length; index < count ; index++){
 					if (allObjects[index].name == "achievementTXT"){
 						allObjects[index].name = "achievementTXT"+slot;

@@ -853,37 +853,37 @@ public class boutique : MonoBehaviour
 				{
 					thisGameObject = GameObject.Find("FlecheGauche");
 					iTween.MoveFrom(thisGameObject, new Boo.Lang.Hash {{ "x", -30 }, { "time", 0.5f }, { "easeType", "EaseInBack" }});
-					garage_car = GameObject.Find(("Voiture" + LEVEL_CurrentCar));
+					garage_car = GameObject.Find("Voiture" + LEVEL_CurrentCar);
 					// The outgoing car slides right and away to z=300, while the incoming car
 					// starts at x=-20, z=100 and slides to the origin. The right arrow mirrors
 					// this.
-					iTween.MoveTo(garage_car, new Boo.Lang.Hash {{ "x", 0 + 20 }, { "z", 0 + 300 }, { "time", 2 }});
+					iTween.MoveTo(garage_car, new Boo.Lang.Hash {{ "x", 20 }, { "z", 300 }, { "time", 2 }});
 					LEVEL_CurrentCar--;
-					garage_car = GameObject.Find(("Voiture" + LEVEL_CurrentCar));
+					garage_car = GameObject.Find("Voiture" + LEVEL_CurrentCar);
 					Vector3 carPosition = garage_car.transform.position;
 					carPosition.z = 100;
 					garage_car.transform.position = carPosition;
 					carPosition = garage_car.transform.position;
 					carPosition.x = -20;
 					garage_car.transform.position = carPosition;
-					iTween.MoveTo(garage_car, new Boo.Lang.Hash {{ "x", 0 + 0 }, { "z", 0 + 0 }, { "time", 2 }});
+					iTween.MoveTo(garage_car, new Boo.Lang.Hash {{ "x", 0 }, { "z", 0 }, { "time", 2 }});
 					effectSound.PlayOneShot(effetsSon[1]);
 				}
 				if (myLevelName == "FlecheDroite" && LEVEL_CurrentCar < 8)
 				{
 					thisGameObject = GameObject.Find("FlecheDroite");
-					iTween.MoveFrom(thisGameObject, new Boo.Lang.Hash {{ "x", (0 - 0) + 30 }, { "time", 0.5f }, { "easeType", "EaseInBack" }});
-					garage_car = GameObject.Find(("Voiture" + LEVEL_CurrentCar));
-					iTween.MoveTo(garage_car, new Boo.Lang.Hash {{ "x", -20 }, { "z", 0 + 300 }, { "time", 2 }});
+					iTween.MoveFrom(thisGameObject, new Boo.Lang.Hash {{ "x", 30 }, { "time", 0.5f }, { "easeType", "EaseInBack" }});
+					garage_car = GameObject.Find("Voiture" + LEVEL_CurrentCar);
+					iTween.MoveTo(garage_car, new Boo.Lang.Hash {{ "x", -20 }, { "z", 300 }, { "time", 2 }});
 					LEVEL_CurrentCar++;
-					garage_car = GameObject.Find(("Voiture" + LEVEL_CurrentCar));
+					garage_car = GameObject.Find("Voiture" + LEVEL_CurrentCar);
 					Vector3 carPosition = garage_car.transform.position;
 					carPosition.z = 100;
 					garage_car.transform.position = carPosition;
 					carPosition = garage_car.transform.position;
 					carPosition.x = 20;
 					garage_car.transform.position = carPosition;
-					iTween.MoveTo(garage_car, new Boo.Lang.Hash {{ "x", 0 + 0 }, { "z", 0 + 0 }, { "time", 2 }});
+					iTween.MoveTo(garage_car, new Boo.Lang.Hash {{ "x", 0 }, { "z", 0 }, { "time", 2 }});
 					effectSound.PlayOneShot(effetsSon[1]);
 				}
 				if (myLevelName == "FondShield")

@@ -39,7 +39,7 @@ public class car : MonoBehaviour {
 	public void Start ()
 	{
 		PosMessage = 0;
-		JS_RoadRunner = ((roadrunner)(GO_CameraMain.GetComponent("roadrunner")));
+		JS_RoadRunner = (roadrunner)GO_CameraMain.GetComponent("roadrunner");
 		LEVEL_ShieldBonus = PlayerPrefs.GetInt("PPREF_ShieldBonus");
 		LEVEL_SpeedBonus = PlayerPrefs.GetInt("PPREF_SpeedBonus");
 		LEVEL_HandleBonus = PlayerPrefs.GetInt("PPREF_HandleBonus");
@@ -48,7 +48,7 @@ public class car : MonoBehaviour {
 		CallBackSirene = 1;
 		PPREF_CarPlayer = PlayerPrefs.GetInt("PPREF_CarPlayer");
 		GameGold = GameObject.Find("infoPieces");
-		TXT_compteur = ((TextMesh)(GO_PieceCompteur.GetComponent(typeof(TextMesh))));
+		TXT_compteur = (TextMesh)GO_PieceCompteur.GetComponent(typeof(TextMesh));
 		return;
 	}
 
@@ -176,7 +176,7 @@ public class car : MonoBehaviour {
 		}
 			JS_RoadRunner.PPREF_CarSpeed = JS_RoadRunner.PPREF_CarSpeed - 0.5f;
 			JS_RoadRunner.PPREF_ShieldCounter = 100;
-			this.rigidbody.velocity = new Vector3 (0,(150 * Time.deltaTime),0);;
+			this.rigidbody.velocity = new Vector3 (0,(150 * Time.deltaTime),0);
 			Destroy(collision.gameObject);
 			this.StartCoroutine(instantiateMessage(6));
 			this.StartCoroutine(instantiateMessage(5));
@@ -197,7 +197,7 @@ public class car : MonoBehaviour {
 				// Sideways launch follows the current steering, e.g. direction 1 at 60 fps gives 1
 				// * 500 * 0.0167 ≈ 8.3 along x.
 				sidewaysSpeed = sidewaysSpeed * 500 * Time.deltaTime;
-				this.rigidbody.velocity = new Vector3 (sidewaysSpeed,(500 * Time.deltaTime),0);;
+				this.rigidbody.velocity = new Vector3 (sidewaysSpeed,(500 * Time.deltaTime),0);
 				iTween.PunchScale(this.gameObject,
 						new Hashtable{
 							{"x",0.8f},
@@ -246,7 +246,7 @@ public class car : MonoBehaviour {
 			effectSoundFire.volume = 0;
 		}
 			JS_RoadRunner.PPREF_ShieldCounter = 100;
-			this.rigidbody.velocity = new Vector3 (0,(200 * Time.deltaTime),0);;
+			this.rigidbody.velocity = new Vector3 (0,(200 * Time.deltaTime),0);
 			this.StartCoroutine(instantiateMessage(5));
 			this.StartCoroutine(instantiateMessage(6));
 			return;
@@ -260,7 +260,7 @@ public class car : MonoBehaviour {
 		{
 			if (JS_RoadRunner.PPREF_ShieldCounter < 1)
 			{
-				JS_RoadRunner.PPREF_CarShield = (-1);
+				JS_RoadRunner.PPREF_CarShield = -1;
 				JS_RoadRunner.PPREF_CarSpeed = 0;
 				playParticle(1);
 				return;
@@ -578,7 +578,7 @@ public class car : MonoBehaviour {
 		{
 			if (JS_RoadRunner.PPREF_ShieldCounter < 1)
 			{
-				JS_RoadRunner.PPREF_CarShield = (-1);
+				JS_RoadRunner.PPREF_CarShield = -1;
 				JS_RoadRunner.PPREF_CarSpeed = 0;
 				playParticle(1);
 				return;

@@ -124,7 +124,7 @@ public class lightSoftFlicker : MonoBehaviour {
 	
 	
 	public IEnumerator RunFlicker() {
-		float light_intensity = new float();
+		float light_intensity = 0;
 		int FlickerState = this.StateIntensity - 1;
 		
 

@@ -718,7 +718,7 @@ public class loose : MonoBehaviour
         effectSound.volume = PPREF_SoundVolume;
         // Music plays at two thirds of the saved volume. For example, 0.9 becomes 0.6.
         effectMusic.volume = PPREF_MusicVolume / 1.5f;
-        (effectMusic.audio).Play();
+        effectMusic.audio.Play();
         // Effect 2 plays when the screen opens. Effect 0 plays on quit and effect 1 on replay.
         effectSound.PlayOneShot(effetsSon[2]);
     }
@@ -781,15 +781,15 @@ public class loose : MonoBehaviour
     public virtual void afficheGoodCar()
     {
         int myCarPlayer = PlayerPrefs.GetInt("PPREF_CarPlayer");
-        GameObject localElement = (GameObject)Instantiate(cars[myCarPlayer], new Vector3(5, 25, (-22.5F)), Quaternion.Euler(285, 210, 0));
+        GameObject localElement = (GameObject)Instantiate(cars[myCarPlayer], new Vector3(5, 25, -22.5F), Quaternion.Euler(285, 210, 0));
         // Parented under "Static" so it moves with that group.
         localElement.transform.parent = GameObject.Find("Static").transform;
         // Cars 2 and 5 use a scale of 0.5 and every other car uses 0.75, so that each fits the
         // view.
         if (myCarPlayer == 2 || myCarPlayer == 5)
-            localElement.transform.localScale = new Vector3((0.5F), (0.5F), (0.5F));
+            localElement.transform.localScale = new Vector3(0.5F, 0.5F, 0.5F);
         else
-            localElement.transform.localScale = new Vector3((0.75F), (0.75F), (0.75F));
+            localElement.transform.localScale = new Vector3(0.75F, 0.75F, 0.75F);
         // Named "voiture" so other code can find it by name.
         localElement.name = "voiture";
     }

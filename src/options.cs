@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine;
 
 [Serializable]
-public class options : global::UnityEngine.MonoBehaviour
+public class options : MonoBehaviour
 {
 	public int PPREF_Control;
 
@@ -13,15 +13,15 @@ public class options : global::UnityEngine.MonoBehaviour
 
 	public float PPREF_MusicVolume;
 
-	public global::UnityEngine.GameObject Function_Element;
+	public GameObject Function_Element;
 
-	public global::UnityEngine.Texture[] LocalTextures;
+	public Texture[] LocalTextures;
 
-	public global::UnityEngine.AudioSource effectSound;
+	public AudioSource effectSound;
 
-	public global::UnityEngine.AudioSource effectMusic;
+	public AudioSource effectMusic;
 
-	public global::UnityEngine.AudioClip[] effetsSon;
+	public AudioClip[] effetsSon;
 
 	public int PPREF_Qualite;
 
@@ -77,19 +77,18 @@ public class options : global::UnityEngine.MonoBehaviour
 	/// </summary>
 	public IEnumerator On_SimpleTap(Gesture gesture)
 	{
-		if (((global::UnityEngine.Object)gesture.pickObject) != null)
+		if (gesture.pickObject != null)
 		{
-			string myLevelName = ((global::UnityEngine.Object)gesture.pickObject).name;
+			string myLevelName = gesture.pickObject.name;
 			if (myLevelName == "arrows")
 			{
 				Function_Element = GameObject.Find("arrows");
-				global::UnityEngine.GameObject arrowsObject = Function_Element;
 				Hashtable arrowsArgs = new Hashtable();
 				arrowsArgs.Add("x", 1.05f);
 				arrowsArgs.Add("y", 1.05f);
 				arrowsArgs.Add("time", 0.5f);
 				arrowsArgs.Add("easeType", "easeInBack");
-				iTween.PunchScale(arrowsObject, arrowsArgs);
+				iTween.PunchScale(Function_Element, arrowsArgs);
 				effectSound.PlayOneShot(effetsSon[0]);
 				// The scheme values are 0 for arrows, 1 for keyboard and 2 for tilt. The keyboard
 				// button stores 1 even though it is handled after tilt.
@@ -100,13 +99,12 @@ public class options : global::UnityEngine.MonoBehaviour
 			if (myLevelName == "tilt")
 			{
 				Function_Element = GameObject.Find("tilt");
-				global::UnityEngine.GameObject tiltObject = Function_Element;
 				Hashtable tiltArgs = new Hashtable();
 				tiltArgs.Add("x", 1.05f);
 				tiltArgs.Add("y", 1.05f);
 				tiltArgs.Add("time", 0.5f);
 				tiltArgs.Add("easeType", "easeInBack");
-				iTween.PunchScale(tiltObject, tiltArgs);
+				iTween.PunchScale(Function_Element, tiltArgs);
 				effectSound.PlayOneShot(effetsSon[0]);
 				PPREF_Control = 2;
 				PlayerPrefs.SetInt("PPREF_Control", 2);
@@ -115,13 +113,12 @@ public class options : global::UnityEngine.MonoBehaviour
 			if (myLevelName == "keyboard")
 			{
 				Function_Element = GameObject.Find("keyboard");
-				global::UnityEngine.GameObject keyboardObject = Function_Element;
 				Hashtable keyboardArgs = new Hashtable();
 				keyboardArgs.Add("x", 1.05f);
 				keyboardArgs.Add("y", 1.05f);
 				keyboardArgs.Add("time", 0.5f);
 				keyboardArgs.Add("easeType", "easeInBack");
-				iTween.PunchScale(keyboardObject, keyboardArgs);
+				iTween.PunchScale(Function_Element, keyboardArgs);
 				effectSound.PlayOneShot(effetsSon[0]);
 				PPREF_Control = 1;
 				PlayerPrefs.SetInt("PPREF_Control", 1);
@@ -130,13 +127,12 @@ public class options : global::UnityEngine.MonoBehaviour
 			if (myLevelName == "francais")
 			{
 				Function_Element = GameObject.Find("francais");
-				global::UnityEngine.GameObject frenchObject = Function_Element;
 				Hashtable frenchArgs = new Hashtable();
 				frenchArgs.Add("x", 1.05f);
 				frenchArgs.Add("y", 1.05f);
 				frenchArgs.Add("time", 0.5f);
 				frenchArgs.Add("easeType", "easeInBack");
-				iTween.PunchScale(frenchObject, frenchArgs);
+				iTween.PunchScale(Function_Element, frenchArgs);
 				effectSound.PlayOneShot(effetsSon[0]);
 				PPREF_Langue = 0;
 				PlayerPrefs.SetInt("PPREF_Langue", 0);
@@ -148,13 +144,12 @@ public class options : global::UnityEngine.MonoBehaviour
 			if (myLevelName == "anglais")
 			{
 				Function_Element = GameObject.Find("anglais");
-				global::UnityEngine.GameObject englishObject = Function_Element;
 				Hashtable englishArgs = new Hashtable();
 				englishArgs.Add("x", 1.05f);
 				englishArgs.Add("y", 1.05f);
 				englishArgs.Add("time", 0.5f);
 				englishArgs.Add("easeType", "easeInBack");
-				iTween.PunchScale(englishObject, englishArgs);
+				iTween.PunchScale(Function_Element, englishArgs);
 				effectSound.PlayOneShot(effetsSon[0]);
 				PPREF_Langue = 1;
 				PlayerPrefs.SetInt("PPREF_Langue", 1);
@@ -165,60 +160,54 @@ public class options : global::UnityEngine.MonoBehaviour
 			{
 				effectSound.PlayOneShot(effetsSon[0]);
 				Function_Element = GameObject.Find("nouvellepartie");
-				global::UnityEngine.GameObject newGameObject = Function_Element;
 				Hashtable newGameArgs = new Hashtable();
 				newGameArgs.Add("x", 1.2f);
 				newGameArgs.Add("y", 1);
 				newGameArgs.Add("time", 0.5f);
 				newGameArgs.Add("easeType", "easeInBack");
-				iTween.PunchScale(newGameObject, newGameArgs);
+				iTween.PunchScale(Function_Element, newGameArgs);
 				// Brings the confirmation window onto the screen at y = 4; the No and Yes branches
 				// both move it back out to y = 150.
 				Function_Element = GameObject.Find("pauseWindow");
-				global::UnityEngine.GameObject pauseWindowObject = Function_Element;
 				Hashtable pauseWindowArgs = new Hashtable();
 				pauseWindowArgs.Add("y", 4);
 				pauseWindowArgs.Add("time", 1);
 				pauseWindowArgs.Add("easeType", "easeOutBack");
-				iTween.MoveTo(pauseWindowObject, pauseWindowArgs);
+				iTween.MoveTo(Function_Element, pauseWindowArgs);
 			}
 			if (myLevelName == "boutonNon")
 			{
 				effectSound.PlayOneShot(effetsSon[0]);
 				Function_Element = GameObject.Find("boutonNon");
-				global::UnityEngine.GameObject noButtonObject = Function_Element;
 				Hashtable noButtonArgs = new Hashtable();
 				noButtonArgs.Add("x", 1.2f);
 				noButtonArgs.Add("y", 1);
 				noButtonArgs.Add("time", 0.5f);
 				noButtonArgs.Add("easeType", "easeInBack");
-				iTween.PunchScale(noButtonObject, noButtonArgs);
+				iTween.PunchScale(Function_Element, noButtonArgs);
 				Function_Element = GameObject.Find("pauseWindow");
-				global::UnityEngine.GameObject pauseWindowObject = Function_Element;
 				Hashtable pauseWindowArgs = new Hashtable();
 				pauseWindowArgs.Add("y", 150);
 				pauseWindowArgs.Add("time", 1);
 				pauseWindowArgs.Add("easeType", "easeInBack");
-				iTween.MoveTo(pauseWindowObject, pauseWindowArgs);
+				iTween.MoveTo(Function_Element, pauseWindowArgs);
 			}
 			if (myLevelName == "boutonOui")
 			{
 				effectSound.PlayOneShot(effetsSon[0]);
 				Function_Element = GameObject.Find("boutonOui");
-				global::UnityEngine.GameObject yesButtonObject = Function_Element;
 				Hashtable yesButtonArgs = new Hashtable();
 				yesButtonArgs.Add("x", 1.2f);
 				yesButtonArgs.Add("y", 1);
 				yesButtonArgs.Add("time", 0.5f);
 				yesButtonArgs.Add("easeType", "easeInBack");
-				iTween.PunchScale(yesButtonObject, yesButtonArgs);
+				iTween.PunchScale(Function_Element, yesButtonArgs);
 				Function_Element = GameObject.Find("pauseWindow");
-				global::UnityEngine.GameObject pauseWindowObject = Function_Element;
 				Hashtable pauseWindowArgs = new Hashtable();
 				pauseWindowArgs.Add("y", 150);
 				pauseWindowArgs.Add("time", 1);
 				pauseWindowArgs.Add("easeType", "easeInBack");
-				iTween.MoveTo(pauseWindowObject, pauseWindowArgs);
+				iTween.MoveTo(Function_Element, pauseWindowArgs);
 				// The reset only writes values and never calls PlayerPrefs.Save; Unity normally
 				// flushes them when the application quits.
 				PlayerPrefs.SetInt("PPREF_CarShield", 0);
@@ -262,13 +251,12 @@ public class options : global::UnityEngine.MonoBehaviour
 			{
 				effectSound.PlayOneShot(effetsSon[0]);
 				Function_Element = GameObject.Find("Quit");
-				global::UnityEngine.GameObject quitObject = Function_Element;
 				Hashtable quitArgs = new Hashtable();
 				quitArgs.Add("x", 1.2f);
 				quitArgs.Add("y", 1);
 				quitArgs.Add("time", 0.5f);
 				quitArgs.Add("easeType", "easeInBack");
-				iTween.PunchScale(quitObject, quitArgs);
+				iTween.PunchScale(Function_Element, quitArgs);
 				// Waits one second so the press animation and the sound can finish before the menu
 				// scene replaces this one.
 				yield return new WaitForSeconds(1);
@@ -413,37 +401,32 @@ public class options : global::UnityEngine.MonoBehaviour
 		// volume sliders; any other value leaves the knob where it is.
 		if (PPREF_Qualite == 1)
 		{
-			int sliderX = -38;
 			Vector3 sliderPosition = Function_Element.transform.position;
-			sliderPosition.x = sliderX;
+			sliderPosition.x = -38;
 			Function_Element.transform.position = sliderPosition;
 		}
 		else if (PPREF_Qualite == 2)
 		{
-			int sliderX = -19;
 			Vector3 sliderPosition = Function_Element.transform.position;
-			sliderPosition.x = sliderX;
+			sliderPosition.x = -19;
 			Function_Element.transform.position = sliderPosition;
 		}
 		else if (PPREF_Qualite == 3)
 		{
-			int sliderX = 0;
 			Vector3 sliderPosition = Function_Element.transform.position;
-			sliderPosition.x = sliderX;
+			sliderPosition.x = 0;
 			Function_Element.transform.position = sliderPosition;
 		}
 		else if (PPREF_Qualite == 4)
 		{
-			int sliderX = 19;
 			Vector3 sliderPosition = Function_Element.transform.position;
-			sliderPosition.x = sliderX;
+			sliderPosition.x = 19;
 			Function_Element.transform.position = sliderPosition;
 		}
 		else if (PPREF_Qualite == 5)
 		{
-			int sliderX = 38;
 			Vector3 sliderPosition = Function_Element.transform.position;
-			sliderPosition.x = sliderX;
+			sliderPosition.x = 38;
 			Function_Element.transform.position = sliderPosition;
 		}
 	}

@@ -186,13 +186,13 @@ public class roadrunner : MonoBehaviour
 		PPREF_Demo = PlayerPrefs.GetInt("PPREF_Demo");
 
 		{
-			JS_Car = ((car)((GameObject)GO_PlayerCar).GetComponent("car"));
+			JS_Car = (car)GO_PlayerCar.GetComponent("car");
 		}
 
 		LocalGameObject = GameObject.Find("HUDRightTop");
-		LocalGameObject.transform.position = new Vector3(LocalGameObject.transform.position.x, LocalGameObject.transform.position.y + (0.8f), LocalGameObject.transform.position.z);
+		LocalGameObject.transform.position = new Vector3(LocalGameObject.transform.position.x, LocalGameObject.transform.position.y + 0.8f, LocalGameObject.transform.position.z);
 		LocalGameObject = GameObject.Find("HUDLeftTop");
-		LocalGameObject.transform.position = new Vector3(LocalGameObject.transform.position.x, LocalGameObject.transform.position.y + (0.8f), LocalGameObject.transform.position.z);
+		LocalGameObject.transform.position = new Vector3(LocalGameObject.transform.position.x, LocalGameObject.transform.position.y + 0.8f, LocalGameObject.transform.position.z);
 		PosMessage = 0;
 
 		PPREF_Qualite = PlayerPrefs.GetInt("PPREF_Qualite");
@@ -246,14 +246,12 @@ public class roadrunner : MonoBehaviour
 			GameObject arrowLeft = GameObject.Find("HUD_ArrowLeft");
 			// Keyboard and tilt control (any nonzero value) push the on-screen arrows off-screen
 			// to X ±100.
-			int arrowLeftX = -100;
 			Vector3 arrowLeftPosition = arrowLeft.transform.position;
-			arrowLeftPosition.x = arrowLeftX;
+			arrowLeftPosition.x = -100;
 			arrowLeft.transform.position = arrowLeftPosition;
 			GameObject arrowRight = GameObject.Find("HUD_ArrowRight");
-			int arrowRightX = 100;
 			Vector3 arrowRightPosition = arrowRight.transform.position;
-			arrowRightPosition.x = arrowRightX;
+			arrowRightPosition.x = 100;
 			arrowRight.transform.position = arrowRightPosition;
 
 		}
@@ -430,7 +428,7 @@ public class roadrunner : MonoBehaviour
 				bridge = (GameObject)Instantiate(GO_RoadPont[i], new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0));
 				bridge.transform.parent = GO_PontPool.transform;
 				bridge.transform.localPosition = new Vector3(0, 0, 0);
-				bridge.gameObject.name = "Pont" + i;
+				bridge.name = "Pont" + i;
 			}
 		}
 
@@ -878,17 +876,15 @@ public class roadrunner : MonoBehaviour
 				GO_Flammes = GameObject.Find("PARTICULE_Torch1");
 
 				{
-					int flameY = -15;
 					Vector3 flamePosition = GO_Flammes.transform.position;
-					flamePosition.y = flameY;
+					flamePosition.y = -15;
 					GO_Flammes.transform.position = flamePosition;
 				}
 				GO_Flammes = GameObject.Find("PARTICULE_Torch2");
 
 				{
-					int flameY = -15;
 					Vector3 flamePosition = GO_Flammes.transform.position;
-					flamePosition.y = flameY;
+					flamePosition.y = -15;
 					GO_Flammes.transform.position = flamePosition;
 				}
 			}
@@ -1048,9 +1044,8 @@ public class roadrunner : MonoBehaviour
 			// chance each frame.
 			if (!(TRANSFORM_VoleurCar.position.x >= 0.85f))
 			{
-				float thiefX = (0.85f);
 				Vector3 thiefPosition = TRANSFORM_VoleurCar.position;
-				thiefPosition.x = thiefX;
+				thiefPosition.x = 0.85f;
 				TRANSFORM_VoleurCar.position = thiefPosition;
 				LEVEL_voleursDirections = 0;
 			}
@@ -1071,9 +1066,8 @@ public class roadrunner : MonoBehaviour
 			}
 			if (!(TRANSFORM_VoleurCar.position.x <= 9))
 			{
-				int thiefX = 9;
 				Vector3 thiefPosition = TRANSFORM_VoleurCar.position;
-				thiefPosition.x = thiefX;
+				thiefPosition.x = 9;
 				TRANSFORM_VoleurCar.position = thiefPosition;
 				LEVEL_voleursDirections = 0;
 			}
@@ -1622,9 +1616,8 @@ public class roadrunner : MonoBehaviour
 																			{
 
 																				GO_FunctionElement = GameObject.Find("DebugGUI");
-																				int hiddenX = 2000;
 																				Vector3 debugPosition = GO_FunctionElement.transform.position;
-																				debugPosition.x = hiddenX;
+																				debugPosition.x = 2000;
 																				GO_FunctionElement.transform.position = debugPosition;
 																				return;
 
@@ -2170,9 +2163,8 @@ public class roadrunner : MonoBehaviour
 		foreach (string message in messages)
 		{
 			LocalGameObject = GameObject.Find(message);
-			int hiddenY = 15;
 			Vector3 messagePosition = LocalGameObject.transform.position;
-			messagePosition.y = hiddenY;
+			messagePosition.y = 15;
 			LocalGameObject.transform.position = messagePosition;
 		}
 	}
@@ -2288,9 +2280,8 @@ public class roadrunner : MonoBehaviour
 	{
 		LocalGameObject = GameObject.Find("HUD_WindowPause");
 		{
-			int hiddenY = 15;
 			Vector3 windowPosition = LocalGameObject.transform.position;
-			windowPosition.y = hiddenY;
+			windowPosition.y = 15;
 			LocalGameObject.transform.position = windowPosition;
 		}
 		PPREF_pause = 0;
@@ -2419,22 +2410,19 @@ public class roadrunner : MonoBehaviour
 	public void cancelDirection()
 	{
 		LEVEL_direction = 0;
-		int rotationY = 0;
 		Quaternion bodyRotation = TRANSFORM_PlayerBody.rotation;
-		bodyRotation.y = rotationY;
+		bodyRotation.y = 0;
 		TRANSFORM_PlayerBody.rotation = bodyRotation;
-		int rotationZ = 0;
 		bodyRotation = TRANSFORM_PlayerBody.rotation;
-		bodyRotation.z = rotationZ;
+		bodyRotation.z = 0;
 		TRANSFORM_PlayerBody.rotation = bodyRotation;
 		// Resets the body rotation component by component, not through an Euler angle. The result
 		// is the quaternion (0.7071068, 0, 0, w) with w taken from the current rotation. With w =
 		// 0.7071068 that is a 90-degree X rotation, which keeps the body upright as the prefab
 		// lays it out. The write is unnormalised, so the assignment relies on Unity to normalise
 		// it.
-		float rotationX = (0.7071068f);
 		bodyRotation = TRANSFORM_PlayerBody.rotation;
-		bodyRotation.x = rotationX;
+		bodyRotation.x = 0.7071068f;
 		TRANSFORM_PlayerBody.rotation = bodyRotation;
 	}
 
@@ -2476,9 +2464,8 @@ public class roadrunner : MonoBehaviour
 
 			if (PPREF_Qualite > 3)
 			{
-				int effectX = 100;
 				Vector3 effectPosition = PARTICLES_Effect[0].transform.localPosition;
-				effectPosition.x = effectX;
+				effectPosition.x = 100;
 				PARTICLES_Effect[0].transform.localPosition = effectPosition;
 			}
 			effectSound.PlayOneShot(effetsSon[3]);

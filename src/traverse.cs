@@ -26,7 +26,7 @@ public class traverse : MonoBehaviour {
   public void Start () {
           
           // This gives a z trigger depth between 25 and 324.
-          activate = ((int)(Mathf.Floor((UnityEngine.Random.value*300))+25));
+          activate = (int)Mathf.Floor(UnityEngine.Random.value*300) + 25;
       
 			GameObject mainCamera = GameObject.Find("Main Camera");
 			JS_RoadRunner = (roadrunner)mainCamera.GetComponent("roadrunner");

@@ -14,14 +14,12 @@ public class voleur : MonoBehaviour {
 	public void Update () {
 		// The thief car's height is clamped between -0.8 and 7.
 		if (TransformVoleur.position.y < -0.8f){
-			float NEW_position_y = -0.8f;
-			Vector3 a = TransformVoleur.position; a.y = NEW_position_y; TransformVoleur.position = a ;
+			Vector3 position = TransformVoleur.position; position.y = -0.8f; TransformVoleur.position = position ;
 
 		}
 		
 		if (TransformVoleur.position.y > 7){
-			int NEW_position_y = 7;
-			Vector3 a = TransformVoleur.position; a.y = NEW_position_y; TransformVoleur.position = a ;
+			Vector3 position = TransformVoleur.position; position.y = 7; TransformVoleur.position = position ;
 		}
 
 	}

@@ -103,8 +103,8 @@ public class win : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator checkAchievements()
 	{
-		int thisAchievement = default(int);
-		int AchievementEnCours = default(int);
+		int thisAchievement = 0;
+		int AchievementEnCours = 0;
 		// All stats are read once, at the start. A stat saved later on this screen is not seen
 		// until the next time this runs.
 		int PPREF_TotalHighKM = PlayerPrefs.GetInt("PPREF_TotalHighKM");
@@ -618,7 +618,7 @@ public class win : MonoBehaviour
 	{
 		TextMesh myTextMesh = null;
 		GameObject localElement = null;
-		int position = default(int);
+		int position = 0;
 		// Only the first 6 grants get a banner. Later grants still pay credits but are not shown.
 		if (totalAchievement > 6)
 		{
@@ -626,13 +626,13 @@ public class win : MonoBehaviour
 		}
 		// Spawned at y = 300, above the visible area, so the first tween slides it in from
 		// off-screen.
-		localElement = (GameObject)UnityEngine.Object.Instantiate(GO_Achievement, new Vector3(0f, 300f, -25f), Quaternion.Euler(0f, 0f, 0f));
+		localElement = (GameObject)Instantiate(GO_Achievement, new Vector3(0f, 300f, -25f), Quaternion.Euler(0f, 0f, 0f));
 		localElement.name = "achievement" + myAchievement;
 		int index = 0;
 		// Scans every object for the freshly spawned child text objects by name. Each one is
 		// renamed with the index, so the next banner's scan does not find and overwrite it.
-		GameObject[] allObjects = (GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject));
-		int count = ((System.Array)allObjects).Length;
+		GameObject[] allObjects = (GameObject[])FindObjectsOfType(typeof(GameObject));
+		int count = allObjects.Length;
 		while (index < count)
 		{
 			if (allObjects[index].name == "achievementTXT")
@@ -720,18 +720,16 @@ public class win : MonoBehaviour
 			// When car 8 is not unlocked, the Interceptor display is moved to y = 300, out of
 			// view.
 			GameObject interceptor = GameObject.Find("Interceptor");
-			int num2 = 300;
 			Vector3 position = interceptor.transform.position;
-			position.y = num2;
+			position.y = 300;
 			interceptor.transform.position = position;
 		}
 		// The loader is hidden and pushed to z = -90 while results show. The Rejouer branch of
 		// On_SimpleTap shows it again before loading the race.
 		Loader.renderer.enabled = false;
-		int num4 = -90;
-		Vector3 position2 = Loader.transform.position;
-		position2.z = num4;
-		Loader.transform.position = position2;
+		Vector3 loaderPosition = Loader.transform.position;
+		loaderPosition.z = -90;
+		Loader.transform.position = loaderPosition;
 		PPREF_Langue = PlayerPrefs.GetInt("PPREF_Langue");
 		// Language 0 uses the odd-indexed textures (1, 3, 5) and every other value uses the even
 		// ones (0, 2, 4). LocalTextures therefore needs at least 6 entries, in pairs for each
@@ -793,7 +791,7 @@ public class win : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator On_SimpleTap(Gesture gesture)
 	{
-		if ((bool)gesture.pickObject)
+		if (gesture.pickObject)
 		{
 			string myLevelName = gesture.pickObject.name;
 			GameObject thisGameObject = null;
