@@ -49,7 +49,6 @@ public class car : MonoBehaviour {
 		PPREF_CarPlayer = PlayerPrefs.GetInt("PPREF_CarPlayer");
 		GameGold = GameObject.Find("infoPieces");
 		TXT_compteur = (TextMesh)GO_PieceCompteur.GetComponent(typeof(TextMesh));
-		return;
 	}
 
 	public void Update ()
@@ -102,7 +101,6 @@ public class car : MonoBehaviour {
 		{
 			CallBackSirene = CallBackSirene - Time.deltaTime;
 		}
-		return;
 	}
 
 	/// <summary>
@@ -117,7 +115,6 @@ public class car : MonoBehaviour {
 		{
 			LEVEL_JumpState = 0;
 		}
-		yield break;
 	}
 
 	/// <summary>
@@ -569,7 +566,6 @@ public class car : MonoBehaviour {
 		
 		
 		
-		return;
 	}
 
 	public void OnCollisionEnter ( Collision collision   )
@@ -587,7 +583,6 @@ public class car : MonoBehaviour {
 			return;
 		}
 		
-		return;
 	}
 
 	/// <summary>
@@ -600,7 +595,6 @@ public class car : MonoBehaviour {
 		{
 			PARTICLES_System[particule].Play();
 		}
-		return;
 	}
 
 	/// <summary>
@@ -647,7 +641,6 @@ public class car : MonoBehaviour {
 			});
 		}
 		
-		yield break;
 	}
 
 	public IEnumerator showJumpState ()
@@ -733,7 +726,6 @@ public class car : MonoBehaviour {
 			shownPosition.y = 17;
 			JumpObjectShown.transform.position = shownPosition;
 		}
-		yield break;
 	}
 
 	public IEnumerator instantiateMessage ( int messageId   )
@@ -804,8 +796,5 @@ public class car : MonoBehaviour {
 		hiddenPosition.y = 15;
 		GO_Ticketed.transform.position = hiddenPosition;
 		GO_Ticketed.transform.localScale = initialScale;
-	}
-
-	public void Main () {
 	}
 }

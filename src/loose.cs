@@ -601,7 +601,6 @@ public class loose : MonoBehaviour
         // The credit total is saved once, after all bonuses have been added. This is the value the
         // next results screen reads back at Start.
         PlayerPrefs.SetInt("PPREF_Gold", PPREF_Gold);
-        yield break;
     }
     /// <summary>
     /// Spawns one pop-up for an achievement, fills in its two text meshes, slides it into a slot,
@@ -792,8 +791,5 @@ public class loose : MonoBehaviour
             localElement.transform.localScale = new Vector3(0.75F, 0.75F, 0.75F);
         // Named "voiture" so other code can find it by name.
         localElement.name = "voiture";
-    }
-    public virtual void Main()
-    {
     }
 }

@@ -8,9 +8,6 @@ public class options_sliderMusic : MonoBehaviour
     public Camera GO_CameraCam;
     public Vector3 genericGesture;
     public AudioSource enceinte;
-    public options_sliderMusic()
-    {
-    }
 
     public virtual void On_Drag(Gesture gesture)
     {
@@ -45,9 +42,5 @@ public class options_sliderMusic : MonoBehaviour
                 enceinte.volume = volume / 1.5f;
             }
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -7,9 +7,6 @@ public class options_sliderQualite : MonoBehaviour
     public Camera GO_CameraCam;
     public Vector3 genericGesture;
     public int qualite;
-    public options_sliderQualite()
-    {
-    }
 
     public virtual void Start()
     {
@@ -122,9 +119,5 @@ public class options_sliderQualite : MonoBehaviour
                 PlayerPrefs.SetInt("PPREF_Qualite", qualite);
             }
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -8,9 +8,6 @@ public class options_sliderSound : MonoBehaviour
     public Camera GO_CameraCam;
     public Vector3 genericGesture;
     public AudioSource soundEffect;
-    public options_sliderSound()
-    {
-    }
 
     public virtual void On_Drag(Gesture gesture)
     {
@@ -52,9 +49,5 @@ public class options_sliderSound : MonoBehaviour
     public virtual void On_DragEnd(Gesture gesture)
     {
         soundEffect.audio.Play();
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -3,9 +3,6 @@ public class piece : UnityEngine.MonoBehaviour
 {
     public UnityEngine.Transform myTransform;
 
-    public piece()
-    {
-    }
 
     public virtual void Start()
     {
@@ -17,7 +14,4 @@ public class piece : UnityEngine.MonoBehaviour
         // deltaTime makes this 250 degrees per second; at 50 fps, 5 per frame.
         myTransform.Rotate(UnityEngine.Vector3.forward * UnityEngine.Time.deltaTime * 250f);
     }
-
-    public virtual void Main()
-    {}
 }

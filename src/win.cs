@@ -834,8 +834,4 @@ public class win : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }
