@@ -833,7 +833,6 @@ public class boutique : MonoBehaviour
 		GameObject garage_car = null;
 		if (gesture.pickObject && GO_CameraCam)
 		{
-			Vector3 genericGesture = GO_CameraCam.ScreenToWorldPoint(new Vector3(gesture.position.x, gesture.position.y, 1f));
 			string myLevelName = gesture.pickObject.name;
 			GameObject thisGameObject = null;
 			if (myLevelName == "Quit")

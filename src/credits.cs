@@ -98,7 +98,6 @@ public class credits : MonoBehaviour {
 	public IEnumerator On_SimpleTap (Gesture gesture)
 	{
 		if(gesture.pickObject && GO_CameraCam){
-        	Vector3 LEVEL_genericGesture = GO_CameraCam.ScreenToWorldPoint(new Vector3(gesture.position.x, gesture.position.y, 1));
 			string myLevelName = gesture.pickObject.name;
 			GameObject thisGameObject = null;
 			

@@ -129,7 +129,6 @@ public class stats : MonoBehaviour {
 			if (gesture.pickObject && GO_CameraCam ){
 			
 
-			Vector3 LEVEL_genericGesture = GO_CameraCam.ScreenToWorldPoint(new Vector3(gesture.position.x ,gesture.position.y, 1));
 
 			//On recupere l'objet lui meme tappé
 			string myLevelName = gesture.pickObject.name;

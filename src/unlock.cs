@@ -82,7 +82,6 @@ public class unlock : MonoBehaviour {
 		if (gesture.pickObject && GO_CameraCam ){
 		
 
-		Vector3 LEVEL_genericGesture = GO_CameraCam.ScreenToWorldPoint(new Vector3(gesture.position.x ,gesture.position.y, 1));
 
 		//On recupere l'objet lui meme tappé
 		string myLevelName = gesture.pickObject.name;
