@@ -72,8 +72,7 @@ public class avance : MonoBehaviour
 						int posMove = (int)Mathf.Floor(Random.value * (8 - JS_RoadRunner.PPREF_CarPlayer / 2));
 						if (posMove < 1){
 							MoveCompteur = 2000;
-							// Gives 0 to 3, one index per entry of LEVEL_Positions.
-							posMove = Random.Range(0, 4);
+							posMove = Random.Range(0, LEVEL_Positions.Length);
 							MoveGoal = LEVEL_Positions[posMove];
 						}
 					}
