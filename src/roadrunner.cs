@@ -1174,9 +1174,9 @@ public class roadrunner : MonoBehaviour
 
 		// Spawn chance per check is PPREF_ShieldBonus per thousand. Example: 30 gives 3%. A failed
 		// roll leaves CYCLE_Bonus at or below 0, so the roll is repeated next frame.
-		int i = (int)Mathf.Floor(Random.value * 1000);
+		int roll = (int)Mathf.Floor(Random.value * 1000);
 
-		if (i < PPREF_ShieldBonus)
+		if (roll < PPREF_ShieldBonus)
 		{
 			if (!(CYCLE_Bonus >= 0.01f))
 			{
@@ -1205,9 +1205,9 @@ public class roadrunner : MonoBehaviour
 			}
 		}
 
-		int j = (int)Mathf.Floor(Random.value * 1000);
+		int roll = (int)Mathf.Floor(Random.value * 1000);
 
-		if (j < PPREF_SpeedBonus)
+		if (roll < PPREF_SpeedBonus)
 		{
 			if (!(CYCLE_Bonus >= 0.01f))
 			{
@@ -1235,9 +1235,9 @@ public class roadrunner : MonoBehaviour
 			}
 		}
 
-		int k = (int)Mathf.Floor(Random.value * 1000);
+		int roll = (int)Mathf.Floor(Random.value * 1000);
 
-		if (k < PPREF_HandleBonus)
+		if (roll < PPREF_HandleBonus)
 		{
 			if (!(CYCLE_Bonus >= 0.01f))
 			{
@@ -1266,9 +1266,9 @@ public class roadrunner : MonoBehaviour
 			}
 		}
 
-		int k = (int)Mathf.Floor(Random.value * 1000);
+		int roll = (int)Mathf.Floor(Random.value * 1000);
 
-		if (k < PPREF_GoldBonus)
+		if (roll < PPREF_GoldBonus)
 		{
 			if (!(CYCLE_Bonus >= 0.01f))
 			{
