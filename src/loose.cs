@@ -763,10 +763,10 @@ public class loose : MonoBehaviour
                 yield return new WaitForSeconds(0.7f);
                 // Moves the Decors object to x = 500 and shows the loader while scene_mainRun
                 // loads.
-                GameObject myGamesObjects = GameObject.Find("Decors");
-                Vector3 newPos = myGamesObjects.transform.position;
+                GameObject decors = GameObject.Find("Decors");
+                Vector3 newPos = decors.transform.position;
                 newPos.x = 500;
-                myGamesObjects.transform.position = newPos;
+                decors.transform.position = newPos;
                 Loader.renderer.enabled = true;
                 Application.LoadLevel("scene_mainRun");
             }
