@@ -524,7 +524,7 @@ public class car : MonoBehaviour {
 			effectSound.PlayOneShot(effetsSon[3]);
 			// The handling gain only applies while handling is below 0.5, so one pickup can carry
 			// it a little past 0.5.
-			if (!(JS_RoadRunner.PPREF_Handle >= 0.5f))
+			if (JS_RoadRunner.PPREF_Handle < 0.5f)
 			{
 				JS_RoadRunner.PPREF_Handle = JS_RoadRunner.PPREF_Handle + 0.02f*LEVEL_HandleBonus;
 			}

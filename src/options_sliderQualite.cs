@@ -26,11 +26,11 @@ public class options_sliderQualite : MonoBehaviour
                 genericGesture = GO_CameraCam.ScreenToWorldPoint(new Vector3(gesture.position.x, gesture.position.y, 1f));
                 var knobX = genericGesture.x;
                 // The track runs from -38 to 38 in world x, so the knob never leaves it.
-                if (!(knobX >= -38))
+                if (knobX < -38)
                 {
                     knobX = -38;
                 }
-                if (!(knobX <= 38))
+                if (knobX > 38)
                 {
                     knobX = 38;
                 }
@@ -40,31 +40,31 @@ public class options_sliderQualite : MonoBehaviour
                 // Bands: below -29 gives 1, -28 to -11 gives 2, -10 to 11 gives 3, 10 to 29 gives
                 // 4, above 28 gives 5. Between -29 and -28 no branch assigns, so the previous
                 // level stays.
-                if (!(transform.position.x >= -29))
+                if (transform.position.x < -29)
                 {
                     qualite = 1;
                 }
-                if (!(transform.position.x <= -28))
+                if (transform.position.x > -28)
                 {
-                    if (!(transform.position.x >= -11))
+                    if (transform.position.x < -11)
                     {
                         qualite = 2;
                     }
-                    if (!(transform.position.x <= -10))
+                    if (transform.position.x > -10)
                     {
-                        if (!(transform.position.x >= 11))
+                        if (transform.position.x < 11)
                         {
                             qualite = 3;
                         }
                         // Where bands overlap, the later assignment wins: x = 10.5 first sets 3,
                         // then 4.
-                        if (!(transform.position.x <= 10))
+                        if (transform.position.x > 10)
                         {
-                            if (!(transform.position.x >= 29))
+                            if (transform.position.x < 29)
                             {
                                 qualite = 4;
                             }
-                            if (!(transform.position.x <= 28))
+                            if (transform.position.x > 28)
                             {
                                 qualite = 5;
                             }

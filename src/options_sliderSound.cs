@@ -21,11 +21,11 @@ public class options_sliderSound : MonoBehaviour
                 genericGesture = GO_CameraCam.ScreenToWorldPoint(new Vector3(gesture.position.x, gesture.position.y, 1f));
                 var knobX = genericGesture.x;
                 // The track runs from -38 to 38 in world x, so the knob never leaves it.
-                if (!(knobX >= -38))
+                if (knobX < -38)
                 {
                     knobX = -38;
                 }
-                if (!(knobX <= 38))
+                if (knobX > 38)
                 {
                     knobX = 38;
                 }
