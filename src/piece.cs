@@ -1,8 +1,9 @@
-[System.Serializable]
-public class piece : UnityEngine.MonoBehaviour
-{
-    public UnityEngine.Transform myTransform;
+using UnityEngine;
 
+[System.Serializable]
+public class piece : MonoBehaviour
+{
+    public Transform myTransform;
 
     public virtual void Start()
     {
@@ -12,6 +13,6 @@ public class piece : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
         // deltaTime makes this 250 degrees per second; at 50 fps, 5 per frame.
-        myTransform.Rotate(UnityEngine.Vector3.forward * UnityEngine.Time.deltaTime * 250f);
+        myTransform.Rotate(Vector3.forward * Time.deltaTime * 250f);
     }
 }
